@@ -1,0 +1,49 @@
+using UnityEngine;
+using UnityEngine.Events;
+using RensaVia.Dialogue;
+
+/// <summary>
+/// Hides the bell and plays an effect when the bell is used, then reports when the effect ends.
+/// </summary>
+public class ClockBFD : MonoBehaviour
+{
+    public GameObject BFDObject;
+
+    public GameObject Bell;
+
+    public UnityEvent OnBFDEnded;
+
+    public delegate void ClockBFDCall();
+    public static event ClockBFDCall OnFinished;
+
+    private void Start()
+    {
+        // Subscribed and never removed, so a destroyed instance stays attached to the static
+        // event.
+        ClientsManager.OnBellUsed += TriggerBFD;
+    }
+
+    public void TriggerBFD()
+    {
+        Bell.SetActive(false);
+        BFDObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// Both the inspector event and the static event fire, in that order.
+    /// </summary>
+    public void DisableBFD()
+    {
+        BFDObject.SetActive(false);
+
+        if(OnBFDEnded != null)
+        {
+            OnBFDEnded.Invoke();
+        }
+
+        if (OnFinished != null)
+        {
+            OnFinished.Invoke();
+        }
+    }
+}

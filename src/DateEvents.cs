@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Globalization;
+
+/// <summary>
+/// Named timestamps kept in memory and saved to PlayerPrefs as text.
+/// </summary>
+public static class DateEvents
+{
+    public static bool DataLoaded = false;
+
+    public static Dictionary<string, DateTime> dates = null;
+
+    public static string DateToString(DateTime iDate)
+    {
+        // Uses the current culture format, which StringToDate must read back with the same
+        // culture.
+        return (iDate.ToString());
+    }
+
+    public static DateTime StringToDate(string iDate)
+    {
+        // A culture change between saving and loading can make this parse fail or give another
+        // date.
+        return DateTime.Parse(iDate, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal);
+    }
+
+    public static void UpdateDatePair(string Key, DateTime dateString)
+    {
+        // Loads lazily so existing saved keys are kept when a new date is added.
+        if (dates == null)
+        {
+            LoadDateData();
+        }
+
+        if (!dates.ContainsKey(Key))
+        {
+            dates.Add(Key, dateString);
+        }
+        else
+        {
+            dates[Key] = dateString;
+        }
+
+        // Every update rewrites all entries.
+        SaveDates();
+    }
+
+    static void AddDatePair(string Key, string dateString)
+    {
+        if (!dates.ContainsKey(Key))
+        {
+            dates.Add(Key, StringToDate(dateString));
+        }
+    }
+
+    public static DateTime GetDate(string Key)
+    {
+        // Loads once per session; later reads come from memory.
+        if (!DataLoaded)
+        {
+            LoadDateData();
+        }
+
+        if (dates.ContainsKey(Key))
+        {
+            return dates[Key];
+        }
+        else return DateTime.MinValue;
+    }
+
+    static void SaveDates()
+    {
+        int j = 0;
+        foreach(var entry in dates)
+        {
+            // Writes an index entry holding the key name, and the date under the key name itself.
+            PlayerPrefs.SetString("SavedTime_Key_" + j, entry.Key);
+            PlayerPrefs.SetString(entry.Key, DateToString(entry.Value));
+            j++;
+        }
+
+        // Only the single index at j+1 is checked and cleared, not index j.
+        if (PlayerPrefs.HasKey("SavedTime_Key_" + (j+1)))
+        {
+            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + (j+1)));
+            PlayerPrefs.DeleteKey("SavedTime_Key_" + (j+1));
+        }
+    }
+
+    public static void LoadDateData()
+    {
+        bool isLoadingKeys = false;
+        int keyCount = 0;
+        dates = new Dictionary<string, DateTime>();
+        // Loading stops at the first missing index, so the indices must stay without gaps.
+        while (!isLoadingKeys)
+        {
+            if (PlayerPrefs.HasKey("SavedTime_Key_" + keyCount))
+            {
+                // An index whose date entry is missing is skipped, but later indices are still
+                // read.
+                if (PlayerPrefs.HasKey(PlayerPrefs.GetString("SavedTime_Key_" + keyCount)))
+                {
+                    AddDatePair(PlayerPrefs.GetString("SavedTime_Key_" + keyCount), PlayerPrefs.GetString(PlayerPrefs.GetString("SavedTime_Key_" + keyCount)));
+                }
+            }
+            else
+            {
+                break;
+            }
+
+            keyCount++;            
+        }
+
+        DataLoaded = true;
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Hides this object; the GameObject argument is not used.
+/// </summary>
+public class DeactivateObject : MonoBehaviour
+{
+    public void Deactivate(GameObject test)
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class NpcDialogueBalloon : MonoBehaviour {
+
+	public		ChatContainer	chat;
+	/// <summary>
+	/// ClientID is not used; the line is a random customer text.
+	/// </summary>
+	public void 	EnableBalloon(int ClientID)
+	{
+		string text = string.Empty;
+
+		text = LanguageWizard.GetRandomCustomerText();
+
+		chat.TriggerText(text, null, null, false);
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+namespace RensaVia.NetPromo
+{
+    /// <summary>
+    /// GEMS is 0 and is what an unset field of this type holds.
+    /// </summary>
+    public enum eRewardType
+    {
+        GEMS,
+        COINS
+    }
+}

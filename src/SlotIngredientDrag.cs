@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Starts and ends dragging a slot's bread into the shop, only while the shop is open.
+/// </summary>
+public class SlotIngredientDrag : MonoBehaviour
+{
+    public Image SlotRenderer;
+    public GridSlot gridSlot;
+    public Transform coinPosition;
+
+    public void OnBeginDrag()
+    {
+        if (ClientsManager.isShopOpen)
+        {
+            Debug.Log("BeginDrag");
+            ShopDragger.instance.StartDrag(SlotRenderer.sprite, gridSlot.slotID);
+            // Hides the picture during the drag so it seems to move with the finger.
+            SlotRenderer.enabled = false;
+        }
+    }
+
+    public void OnEndDrag()
+    {
+        // If the shop closes mid-drag, EndDrag is skipped and the picture stays hidden.
+        if (ClientsManager.isShopOpen)
+        {
+            ShopDragger.instance.EndDrag();
+            SlotRenderer.enabled = true;
+        }
+    }
+}

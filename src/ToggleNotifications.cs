@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ToggleNotifications : MonoBehaviour
+{
+	private Toggle _toggleBox;
+	private void Awake()
+	{
+		_toggleBox = GetComponent<Toggle>();
+		_toggleBox.onValueChanged.AddListener(OnToggleChange);
+	}
+	/// <summary>
+	/// Rereads the saved state on every enable. Without the key the toggle shows off.
+	/// </summary>
+	private void OnEnable()
+	{
+		if (PlayerPrefs.HasKey("NotifcationsRegistered"))
+		{
+			int notificationsRegistered = PlayerPrefs.GetInt("NotifcationsRegistered");
+			_toggleBox.isOn = ((notificationsRegistered == 0) ? true : false);
+		}
+		else
+		{
+			_toggleBox.isOn = false;
+		}
+	}
+	private void OnToggleChange(bool value)
+	{
+	}
+}

@@ -1,7 +1,6 @@
 using System.Collections;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Internal;
 
 public class BFDTakeScreenshotAndShare : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using TMPro;
-using RensaVia.Dialogue;
 
 /// <summary>
 /// Bell button that is free the first time, then either an ad when the cooldown has passed or a

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using RensaVia.Dialogue;
 
 /// <summary>
 /// Hides the bell and plays an effect when the bell is used, then reports when the effect ends.

@@ -90,3 +90,63 @@ public enum eEmitterType
     TapDust,
     PoofGemdog
 }
+
+/// <summary>
+/// A product's or filling's colour; its value indexes ClientRequestsData.ingredientsTexture.
+/// </summary>
+public enum eColor
+{
+    Red,
+    Orange,
+    Yellow,
+    Green,
+    Blue,
+    Purple,
+    Pink,
+    Brown,
+    White,
+    Black
+}
+
+public enum eCurrencyType
+{
+    coin,
+    gem,
+    free
+}
+
+/// <summary>
+/// Indexes Chat.container.
+/// </summary>
+public enum eChatContainer
+{
+    Bottom
+}
+
+/// <summary>
+/// Indexes CanvasManager.Messages.
+/// </summary>
+public enum eCanvasMessage
+{
+    Start,
+    Perfect,
+    Bad
+}
+
+/// <summary>
+/// One name per client id, 0 to ClientsManager.TotalClients - 1; the avatar is Clients/Avatars/Icon_{name}.
+/// </summary>
+public enum eClients
+{
+    Baker,
+    Farmer,
+    Knight,
+    Witch,
+    Sailor,
+    Painter,
+    Princess,
+    Wizard,
+    Ghost,
+    Astronaut,
+    Gardener
+}

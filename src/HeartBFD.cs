@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using RensaVia.Client;
-using RensaVia.Dialogue;
 
 /// <summary>
 /// Heart effect that needs five taps, with animation events calling back at the middle and at the

@@ -64,7 +64,10 @@ public static class HyperSaveNames
         ClientTotalSteps_,
         RecipeType,
         ClientStar_,
-        ClientStarLevel_
+        ClientStarLevel_,
+        OvenBreadValue_,
+        OvenFeelValue_,
+        OvenFillValue_
     };
     /// <summary>
     /// These keys are for String values like Level_0_Score, Level_1_Score etc.

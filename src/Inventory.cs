@@ -1,5 +1,4 @@
 using RensaVia.AudioManagement;
-using RensaVia.UIEffects;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

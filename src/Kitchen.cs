@@ -71,9 +71,9 @@ public class Kitchen : MonoBehaviour {
         CurrentStep++;
 
         if (CurrentStep < TotalSteps)
-            CanvasManager.instance.EndScreenDelayed(MoveNextStep);
+            CanvasManager.instance.EndScreenDelayed(MoveNextStep, ranks[CurrentStep - 1]);
         else
-            CanvasManager.instance.EndScreenDelayed(FinishKitchen);
+            CanvasManager.instance.EndScreenDelayed(FinishKitchen, ranks[CurrentStep - 1]);
     }
 
     public virtual void MoveNextStep()

@@ -462,11 +462,11 @@ public class Mixes : MonoBehaviour {
 		{
 			isCooking = false;
 			// This stops the coroutine by name, but EndCook starts it from an IEnumerator
-			// instance, and the cooking loop is stopped through sfxIDtap rather than sfxID.
+			// instance.
 			StopCoroutine("WaitToTap");
 			tableAnim.SetBool("Cook",false);
 			bunnyAnim.SetTrigger("Fanfare");
-			Hyper.Audio.StopLoopedSound(sfxIDtap,0f);
+			Hyper.Audio.StopLoopedSound(sfxID,0f);
 
 		}
 	}

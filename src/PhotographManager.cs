@@ -1,4 +1,3 @@
-using RensaVia.EventManagement;
 using UnityEngine;
 
 public class PhotographManager : MonoBehaviour

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using HyperSaveNames;
+using static HyperSaveNames;
 
 [System.Serializable]
 public class SingleProduct
@@ -71,14 +71,14 @@ public class RecipeData : ScriptableObject
         {
             return true;
         }
-        Fixedints unlockInt = HyperSave.GetFixedInt(FixedIntKeys.Recipe_, id);
+        int unlockInt = HyperSave.GetFixedInt(FixedIntKeys.Recipe_, id);
         // A recipe counts as unlocked when its saved value is non-zero.
         return unlockInt != 0;
     }
 
     public bool isProductUnlocked(int ProductId)
     {
-        Pairedints unlockInt = HyperSave.GetPairedIntValue(MixedKeys.RecipeProduct, id, ProductId);
+        int unlockInt = HyperSave.GetPairedIntValue(MixedKeys.RecipeProduct, id, ProductId);
         return unlockInt != 0;
     }
 

@@ -1,4 +1,3 @@
-using RensaVia.VariableStore;
 using UnityEngine;
 
 /// <summary>

@@ -129,7 +129,7 @@ public static class ShopExperience
 
         // Integer division drops remainders: 12 becomes 2, and 4 becomes 0.
         AmountToGive /= 5;
-        ParticleManager.instance.SpawnBunch<int>(Bunch, origin, ExperienceIcon,
+        ParticleManager.instance.SpawnBunch(Bunch, origin, ExperienceIcon,
             ParticleManager.eParticleTarget.experience, 0.1f,
             null, () =>
             {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Internal;
 
 public static class SocialShareState
 {

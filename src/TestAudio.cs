@@ -1,6 +1,6 @@
 using UnityEngine;
 using RensaVia.AudioManagement;
-using String = RensaVia.Utilities.LanguageWizard;
+using String = LanguageWizard;
 using RensaVia.CentrilizedManager;
 
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using TMPro;
-using RensaVia.Dialogue;
 
 /// <summary>
 /// Shows a countdown until the bakery opens and reveals the bell once no tutorial is running.

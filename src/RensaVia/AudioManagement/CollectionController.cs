@@ -1,6 +1,4 @@
 using RensaVia.AudioManagement;
-using RensaVia.UI;
-using Mkey;
 using UnityEngine;
 
 namespace RensaVia.AudioManagement

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public partial class MiniController_Feeling
+{
+    public Sprite[] Feeling;
+    public Sprite[] Fillings;
+}

@@ -225,6 +225,7 @@ public static class Recipes
                     return GetLockedBook();
                 }
             case 3:
+            case 4:
                 return GetLockedBook();
 
             default:
@@ -236,10 +237,13 @@ public static class Recipes
     static int GetLockedBook()
     {
         int LockedBook = 1;
-        // Returns the lowest locked id; with every id unlocked it runs past the table.
+        // Returns the lowest locked id; with every id unlocked there is no new book, so an owned
+        // one comes instead.
         while (IsTypeUnlocked(LockedBook))
         {
             LockedBook++;
+            if (LockedBook >= data.Length)
+                return GetUnlockedBook();
         }
 
         return LockedBook;

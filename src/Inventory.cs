@@ -89,14 +89,14 @@ public class Inventory : MonoBehaviour {
     //This animates the number counting animation for the CURRENCIES COUNTER
     public static void AddAnimatedCoins(int Ammount, Vector3 Position)
     {
-        // Sends at most 15 particles. The first callback pays out the amount above 15 and every
-        // particle adds 1, so 40 shows 15 particles and adds 25 + 15. This assumes the first
-        // callback runs once and the second once per particle.
+        // Sends at most 15 particles. The last particle's callback pays out the amount above 15
+        // and its own coin, and each other particle adds 1, so 40 shows 15 particles and adds
+        // 26 + 14.
         if (Ammount - 15 > 0)
             ParticleManager.instance.SpawnBunch(15, Position, coinSprite, ParticleManager.eParticleTarget.coins, .1f,
                 () =>
                 {
-                    AddCoins(Ammount - 15);
+                    AddCoins(Ammount - 14);
                 }, () =>
                 {
                     AddCoins(1);

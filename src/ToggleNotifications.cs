@@ -10,13 +10,13 @@ public class ToggleNotifications : MonoBehaviour
 		_toggleBox.onValueChanged.AddListener(OnToggleChange);
 	}
 	/// <summary>
-	/// Rereads the saved state on every enable. Without the key the toggle shows off.
+	/// Rereads the saved state on every enable (SoundSettings' NOTIF_ON_, 0 is on). Without the key the toggle shows off.
 	/// </summary>
 	private void OnEnable()
 	{
-		if (PlayerPrefs.HasKey("NotifcationsRegistered"))
+		if (PlayerPrefs.HasKey("NOTIF_ON_"))
 		{
-			int notificationsRegistered = PlayerPrefs.GetInt("NotifcationsRegistered");
+			int notificationsRegistered = PlayerPrefs.GetInt("NOTIF_ON_");
 			_toggleBox.isOn = ((notificationsRegistered == 0) ? true : false);
 		}
 		else

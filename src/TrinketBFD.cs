@@ -59,6 +59,7 @@ public class TrinketBFD : MonoBehaviour
 			TrinketDescription.text = ClientsGifts.GetGiftDescription(id, nextGift);
 			// The gift is unlocked only after it is read for display and logged.
 			ClientsGifts.UnlockGift(id, nextGift);
+			ClientsManager.instance.LevelUp(id);
             OnTrinketCall?.Invoke();
 		}
         else if(nextGift >= 3){

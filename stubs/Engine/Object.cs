@@ -270,20 +270,26 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }
                 waitingOn = y == null ? new Frame(Loop.frameCount) : y is WaitForSeconds w ? new Until(Time.time + w.seconds) : y;
+                waitFrame = Loop.frameCount; waitPhase = phase;
                 if (!Ready(waitingOn, phase)) return;
             }
         }
         internal sealed class Until { public readonly float time; public Until(float t) { time = t; } }
         internal sealed class Frame { public readonly int frame; public Frame(int f) { frame = f; } }
 
-        static bool Ready(object wait, Loop.Phase phase)
+        /// <summary>Frame and phase of the last yield: a fixed-update or end-of-frame wait is over at the next such phase, not the one it was made in.</summary>
+        int waitFrame;
+        Loop.Phase waitPhase;
+
+        bool Ready(object wait, Loop.Phase phase)
         {
+            bool samePhase = Loop.frameCount == waitFrame && waitPhase == phase;
             switch (wait)
             {
                 case Until u: return phase == Loop.Phase.Update && Time.time >= u.time - 1e-4f;
                 case Frame f: return phase == Loop.Phase.Update && Loop.frameCount > f.frame;
-                case WaitForFixedUpdate _: return phase == Loop.Phase.Fixed;
-                case WaitForEndOfFrame _: return phase == Loop.Phase.EndOfFrame;
+                case WaitForFixedUpdate _: return phase == Loop.Phase.Fixed && !samePhase;
+                case WaitForEndOfFrame _: return phase == Loop.Phase.EndOfFrame && !samePhase;
                 case Coroutine c: return c.done;
                 default: return phase == Loop.Phase.Update;
             }

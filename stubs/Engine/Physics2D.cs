@@ -1,6 +1,7 @@
 // Stand-in for Unity's 2D physics: Rigidbody2D velocity and gravity integrated each fixed step, Box and Circle
 // colliders, OnCollisionEnter2D / OnTriggerEnter2D sent to both objects when two start to overlap,
-// OverlapCircle. Not Unity itself (no solver: bodies pass through each other).
+// OverlapCircle. Not Unity itself (no solver: bodies pass through each other; a body that meets a collider
+// with a bouncy PhysicsMaterial2D on either side only has its velocity reflected).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,9 +25,16 @@ namespace UnityEngine
         public void MovePosition(Vector2 p) => position = p;
     }
 
+    public class PhysicsMaterial2D : Object
+    {
+        public float bounciness { get; set; }
+        public float friction { get; set; } = 0.4f;
+    }
+
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
+        public PhysicsMaterial2D sharedMaterial { get; set; }
         public Vector2 offset { get; set; }
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
         internal Vector2 center => (Vector2)transform.position + offset;
@@ -45,12 +53,12 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size { get; set; } = Vector2.one;
-        internal override Vector2 half => new Vector2(size.x * transform.lossyScale.x / 2, size.y * transform.lossyScale.y / 2);
+        internal override Vector2 half => new Vector2(Mathf.Abs(size.x * transform.lossyScale.x) / 2, Mathf.Abs(size.y * transform.lossyScale.y) / 2);
     }
     public class CircleCollider2D : Collider2D
     {
         public float radius { get; set; } = 0.5f;
-        internal override float extent => radius * transform.lossyScale.x;
+        internal override float extent => Mathf.Abs(radius * transform.lossyScale.x);
     }
 
     public class Collision2D
@@ -95,12 +103,27 @@ namespace UnityEngine
                     }
                     else
                     {
+                        Bounce(a, b); Bounce(b, a);
                         Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a });
                         Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b });
                     }
                 }
             touching.Clear();
             touching.UnionWith(now);
+        }
+
+        /// <summary>A dynamic body meeting a collider, either of them with a bouncy material, rebounds off it.</summary>
+        static void Bounce(Collider2D self, Collider2D other)
+        {
+            var rb = self.attachedRigidbody;
+            float b = Mathf.Max(self.sharedMaterial?.bounciness ?? 0f, other.sharedMaterial?.bounciness ?? 0f);
+            if (b <= 0f || rb == null || !rb.simulated || rb.isKinematic || rb.bodyType != RigidbodyType2D.Dynamic) return;
+            Vector2 n = self.center - other.center;
+            if (other.half != Vector2.zero)
+                n = Mathf.Abs(n.x) * other.half.y > Mathf.Abs(n.y) * other.half.x ? new Vector2(Mathf.Sign(n.x), 0f) : new Vector2(0f, Mathf.Sign(n.y));
+            n = n.normalized;
+            float toward = rb.velocity.x * n.x + rb.velocity.y * n.y;
+            if (toward < 0f) rb.velocity -= n * ((1f + b) * toward);
         }
 
         static void Send(GameObject go, string message, object arg)

@@ -152,6 +152,9 @@ public static class Commands
                 case Slider s: sb.Append(" value=").Append(F(s.value)); break;
                 case Toggle t: sb.Append(" isOn=").Append(t.isOn); break;
                 case TMPro.TMP_Dropdown dd: sb.Append(" value=").Append(dd.value); break;
+                case CanvasGroup g: sb.Append(" alpha=").Append(F(g.alpha)); break;
+                case Camera cam: sb.Append(" position=").Append(cam.transform.position); break;
+                case Rigidbody2D rb: sb.Append(" position=").Append((Vector3)rb.position); break;
                 case Button b: if (!b.interactable) sb.Append(" (not interactable)"); break;
                 case Animator a: if (a.triggersSet.Count > 0) sb.Append(" triggers=").Append(string.Join(",", a.triggersSet)); a.triggersSet.Clear(); break;
             }

@@ -123,7 +123,8 @@ namespace UnityEngine
         internal static void Activate(GameObject go)
         {
             if (suspended > 0) return;
-            foreach (var mb in ActiveBehaviours(go)) if (mb.gameObject.activeInHierarchy) Wake(mb);
+            // Taken before waking: a behaviour whose Awake/OnEnable activates a child wakes that child itself.
+            foreach (var mb in ActiveBehaviours(go).ToList()) if (mb.gameObject.activeInHierarchy) Wake(mb);
         }
 
         internal static void Deactivate(GameObject go)

@@ -66,7 +66,7 @@ public static class Commands
             case "wait": Loop.Run(Num(1)); break;
             case "pause": Loop.ApplicationPause(true); break;
             case "resume": Loop.ApplicationPause(false); Loop.Frame(); break;
-            case "show": Console.Write(Show(Find(Arg(1)))); break;
+            case "show": Console.Write(Show(Find(string.Join(" ", w.Skip(1))))); break;
             case "quit": Application.Quit(); break;
             default: throw new ArgumentException("unknown command " + w[0] + " (tap, drag, move, click, key, slide, choose, wait, pause, resume, show, quit)");
         }

@@ -21,6 +21,8 @@ public class SaveTests
         PlayerPrefs.FilePath = file;
         Assert.Equal(7, HyperSave.GetFixedInt(FixedIntKeys.Slot_, 3));
         Assert.Equal("Bun", HyperSave.GetString(StringKeys.UserName));
+        PlayerPrefs.FilePath = null;
+        System.IO.File.Delete(file);
     }
 
     [Fact]

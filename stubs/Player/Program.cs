@@ -36,6 +36,7 @@ static class Program
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
             try { Commands.Run(line); }
+            catch (ArgumentException e) { Console.WriteLine(e.Message); }
             catch (Exception e) { Console.WriteLine("Exception: " + (e is TargetInvocationException t ? t.InnerException : e)); }
         }
         return 0;

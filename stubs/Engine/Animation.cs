@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public int fullPathHash, shortNameHash;
         public float normalizedTime, length;
-        public bool IsName(string name) => shortNameHash == Animator.StringToHash(name);
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject
@@ -40,7 +39,6 @@ namespace UnityEngine
         State playing;
         float playedFor;
         public float speed { get; set; } = 1f;
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
 
         /// <summary>Stand-in only: a state with a clip of this length whose end sends these events; `next` plays after it.</summary>
         public State AddState(string name, float length, string[] events = null, string next = null, params StateMachineBehaviour[] behaviours)
@@ -54,14 +52,10 @@ namespace UnityEngine
         {
             unchecked { int h = 23; foreach (var ch in name) h = h * 31 + ch; return h; }
         }
-        public string currentState => playing?.name;
 
         public void SetTrigger(string name) { triggersSet.Add(name); parameters[name] = true; Enter(states.FirstOrDefault(s => s.name == name)); }
-        public void ResetTrigger(string name) => parameters.Remove(name);
         public void SetBool(string name, bool value) { parameters[name] = value; if (value) Enter(states.FirstOrDefault(s => s.name == name)); }
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
         public void SetInteger(string name, int value) => parameters[name] = value;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => Play(StringToHash(stateName), layer, normalizedTime);

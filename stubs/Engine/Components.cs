@@ -23,7 +23,6 @@ namespace UnityEngine
         internal Texture2D() { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public byte[] EncodeToPNG() => new byte[0];
     }
     public class RenderTexture : Texture
     {
@@ -57,23 +56,16 @@ namespace UnityEngine
             }
         }
         public float orthographicSize { get; set; } = 5f;
-        public bool orthographic { get; set; } = true;
         public RenderTexture targetTexture { get; set; }
         public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
         public int pixelHeight => targetTexture != null ? targetTexture.height : Screen.height;
-        public Color backgroundColor { get; set; }
         /// <summary>Screen and world are one to one in the stand-in.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p) => p;
-        public Vector3 WorldToScreenPoint(Vector3 p) => p;
-        public void Render() { }
     }
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public class Canvas : Behaviour
     {
         public Camera worldCamera { get; set; }
-        public RenderMode renderMode { get; set; }
         public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
     }
     public class CanvasGroup : Behaviour
     {
@@ -89,14 +81,11 @@ namespace UnityEngine
         public Material sharedMaterial { get => material; set => material = value; }
         public int sortingOrder { get; set; }
     }
-    public enum SpriteDrawMode { Simple, Sliced, Tiled }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public Vector2 size { get; set; } = Vector2.one;
-        public bool flipX { get; set; }
-        public SpriteDrawMode drawMode { get; set; }
     }
     public class ParticleSystem : Component
     {
@@ -114,8 +103,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         /// <summary>The last clip played once over this source.</summary>

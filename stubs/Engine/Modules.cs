@@ -12,9 +12,6 @@ namespace TMPro
         public string text { get; set; } = "";
         public int maxVisibleCharacters { get; set; } = 99999;
         public TMP_FontAsset font { get; set; }
-        public UnityEngine.Material fontSharedMaterial { get; set; }
-        public float fontSize { get; set; } = 36f;
-        public void SetText(string value) => text = value;
     }
     public class TextMeshPro : TMP_Text { }
     public class TextMeshProUGUI : TMP_Text { }
@@ -27,7 +24,6 @@ namespace TMPro
         int v;
         public int value { get => v; set { if (v == value) return; v = value; onValueChanged.Invoke(v); } }
         public void SetValueWithoutNotify(int value) => v = value;
-        public void RefreshShownValue() { }
     }
 }
 
@@ -39,7 +35,6 @@ namespace UnityEngine.Audio
         readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
         public bool SetFloat(string name, float value) { exposed[name] = value; return true; }
         public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
-        public bool ClearFloat(string name) => exposed.Remove(name);
     }
 }
 

@@ -31,8 +31,6 @@ namespace UnityEngine
             if (t > 0f) { Loop.Schedule(t, () => Destroy(o)); return; }
             Loop.destroyQueue.Add(o);
         }
-        public static void DestroyImmediate(Object o) => Loop.DestroyNow(o);
-        public static void DontDestroyOnLoad(Object o) { }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type t)
@@ -205,7 +203,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public bool useGUILayout { get; set; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -234,8 +231,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Loop.Schedule(time, () => { if (this) Loop.Message(this, methodName); }, this, methodName);
         public void CancelInvoke() => Loop.timers.RemoveAll(t => t.owner == this);
         public void CancelInvoke(string methodName) => Loop.timers.RemoveAll(t => t.owner == this && t.method == methodName);
-        public bool IsInvoking(string methodName) => Loop.timers.Any(t => t.owner == this && t.method == methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public sealed class Coroutine : YieldInstruction

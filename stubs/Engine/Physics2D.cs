@@ -18,17 +18,14 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public bool simulated { get; set; } = true;
         public RigidbodyType2D bodyType { get; set; }
-        public float angularVelocity { get; set; }
         public Vector2 position { get => transform.position; set => transform.position = value; }
         public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Loop.Step;
-        public void MovePosition(Vector2 p) => position = p;
     }
 
     public class PhysicsMaterial2D : Object
     {
         public float bounciness { get; set; }
-        public float friction { get; set; } = 0.4f;
     }
 
     public class Collider2D : Behaviour
@@ -67,7 +64,6 @@ namespace UnityEngine
         public Collider2D otherCollider { get; internal set; }
         public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 
     public static class Physics2D
@@ -78,7 +74,6 @@ namespace UnityEngine
         static List<Collider2D> Colliders() => Loop.Components<Collider2D>().Where(c => c.enabled).ToList();
 
         public static Collider2D OverlapCircle(Vector2 point, float radius) => Colliders().FirstOrDefault(c => c.Overlaps(point, radius));
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) => Colliders().Where(c => c.Overlaps(point, radius)).ToArray();
 
         internal static void Simulate(float dt)
         {

@@ -13,10 +13,6 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime => Loop.Step;
-        public static float fixedDeltaTime => Loop.Step;
-        public static float unscaledDeltaTime => Loop.Step;
-        public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup => time;
         public static int frameCount => Loop.frameCount;
     }
 
@@ -28,7 +24,6 @@ namespace UnityEngine
         public static void LogWarning(object message) => Out.WriteLine("Warning: " + message);
         public static void LogError(object message) => Out.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Out.WriteLine("Exception: " + e);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
     }
 
     public enum RuntimePlatform { WindowsEditor, OSXPlayer, IPhonePlayer, Android, LinuxPlayer }
@@ -45,7 +40,6 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isPlaying => true;
-        public static string persistentDataPath => Path.GetTempPath();
         /// <summary>Addresses opened, for a test to read.</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
         public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("[URL] opened " + url); }
@@ -190,21 +184,17 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static bool held, pressed, released;
+        static bool held, pressed;
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
         public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && pressed;
-        public static bool GetMouseButtonUp(int button) => button == 0 && released;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool anyKeyDown => down.Count > 0 || pressed;
 
         /// <summary>Stand-in only: the player presses or lets go of the mouse button, or presses a key, for the next frame.</summary>
         public static void Press() { held = pressed = true; }
-        public static void Release() { held = false; released = true; }
+        public static void Release() { held = false; }
         public static void PressKey(KeyCode key) => down.Add(key);
-        internal static void EndFrame() { pressed = released = false; down.Clear(); }
+        internal static void EndFrame() { pressed = false; down.Clear(); }
         internal static void Clear() { EndFrame(); held = false; mousePosition = Vector3.zero; }
     }
 

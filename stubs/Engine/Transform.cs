@@ -15,11 +15,9 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Quaternion rotation { get => localRotation; set => localRotation = value; }
         public Vector3 eulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => eulerAngles; set => eulerAngles = value; }
 
         public Transform parent { get => _parent; set => SetParent(value, true); }
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
@@ -46,7 +44,6 @@ namespace UnityEngine
             if (!was && now) Loop.Activate(gameObject);
             else if (was && !now) Loop.Deactivate(gameObject);
         }
-        public int GetSiblingIndex() => _parent == null ? 0 : _parent.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (_parent == null) return;
@@ -62,26 +59,14 @@ namespace UnityEngine
                 if ((t = t.children.FirstOrDefault(c => c.name == part)) == null) return null;
             return t;
         }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t._parent) if (t == p) return true; return false; }
-        public void Translate(Vector3 v) => localPosition += v;
-        public void Rotate(Vector3 euler) => eulerAngles += euler;
-        public Vector3 TransformPoint(Vector3 p) => position + p;
-        public Vector3 InverseTransformPoint(Vector3 p) => p - position;
     }
 
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = value; }
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 anchorMin { get; set; }
         public Vector2 anchorMax { get; set; }
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var p = position; var r = rect;
-            corners[0] = p + new Vector3(r.xMin, r.yMin); corners[1] = p + new Vector3(r.xMin, r.yMax);
-            corners[2] = p + new Vector3(r.xMax, r.yMax); corners[3] = p + new Vector3(r.xMax, r.yMin);
-        }
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public static class BreadInventory
 {
-	static int limit = 3;
+	static int limit = 4;
 
 	/// <summary>
 	/// Slots 0 to 2 are always open; higher slots need a saved unlock flag of 1.

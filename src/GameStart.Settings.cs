@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using RensaVia.CentrilizedManager;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -7,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The settings menu (sound, notifications, volume, language, rate and social links), the
-/// localized labels, the notifications, the rewarded cookie, the popups with the back key, and
+/// localized labels, the notifications, the rewarded cookie, the back key with the exit question, and
 /// the camera drag.
 /// </summary>
 public static partial class GameStart
@@ -111,27 +110,19 @@ public static partial class GameStart
     }
 
     /// <summary>
-    /// The popup stack under the HyperManager, with the exit question as a cached popup, and the back
-    /// button, which closes the open window.
+    /// The back button, the one answer to the back key: it closes the open window, or with none open
+    /// asks whether to exit (yes quits, no closes the question). The popup stack, which answers the
+    /// same key, is left out so that one press does one thing.
     /// </summary>
     static void BuildPopups()
     {
-        PopupNavigationController popups = Node<PopupNavigationController>("PopupNavigation", hyper.transform);
-
-        ConfirmationPopup exit = Node<ConfirmationPopup>("AppExitPopup", popups.transform);
-        exit.gameObject.AddComponent<CanvasGroup>();
-        Animator animator = exit.gameObject.AddComponent<Animator>();
-        animator.AddState("open", 0.3f, null, null, ScriptableObject.CreateInstance<NavItemOpenLink>());
-        animator.AddState("close", 0.3f, null, null, ScriptableObject.CreateInstance<NavItemCloseLink>());
-        Serialized(exit, "_message", Localized("Question", exit.transform, "Exit_Question"));
-        Button yes = MakeButton("ExitYesButton", exit.transform, null, -100f, -100f);
-        Serialized(exit, "_acceptButton", yes);
-        Serialized(exit, "_acceptTitle", Localized("Label", yes.transform, "Exit_Yes"));
-        Button no = MakeButton("ExitNoButton", exit.transform, null, 100f, -100f);
-        Serialized(exit, "_cancelButton", no);
-        Serialized(exit, "_cancelTitle", Localized("Label", no.transform, "Exit_No"));
-
-        Node<AndroidBackButton>("AndroidBackButton", ui).exitPopup = exit.gameObject;
+        AndroidBackButton back = Node<AndroidBackButton>("AndroidBackButton", ui);
+        GameObject exit = Picture("AppExitPopup", ui).gameObject;
+        exit.SetActive(false);
+        back.exitPopup = exit;
+        Localized("Question", exit.transform, "Exit_Question");
+        Localized("Label", MakeButton("ExitYesButton", exit.transform, back.ExitApp, -100f, -100f).transform, "Exit_Yes");
+        Localized("Label", MakeButton("ExitNoButton", exit.transform, () => exit.SetActive(false), 100f, -100f).transform, "Exit_No");
     }
 
     /// <summary>

@@ -113,11 +113,12 @@ public class Inventory : MonoBehaviour {
     }
     public static void AddAnimatedGems(int Ammount, Vector3 Position)
     {
+        // As with coins, the last particle's callback pays out the amount above 15 and its own gem.
         if (Ammount - 15 > 0)
             ParticleManager.instance.SpawnBunch(15, Position, gemSprite, ParticleManager.eParticleTarget.gems, .1f,
                 () =>
                 {
-                    AddGem(Ammount - 15);
+                    AddGem(Ammount - 14);
                 }, () =>
                 {
                     AddGem(1);

@@ -12,13 +12,14 @@ public class DeviceJobTests : JobTest
     {
         var save = Save();
         var output = Run(save, "wait 1", "tap MenuButton", "tap MusicToggle", "tap SoundToggle", "tap NotificationsToggle",
-            "slide VolumeSlider 0.5", "choose LanguageDropdown 1", "show SettingsMenu", "tap MenuButton", "show SettingsMenu");
+            "slide VolumeSlider 0.5", "choose LanguageDropdown 1", "show SettingsMenu", "tap MenuButton", "show SettingsMenu", "show AudioManager");
 
         var menu = After(output, "show SettingsMenu");
         Assert.Equal(3, Regex.Matches(menu, "Toggle isOn=False\n.*\n    On \\(inactive\\).*\n.*\n    Off sprite=Off\n      Label text=\"Apagado\"").Count);
         Assert.Contains("Title text=\"Ajustes\"", menu);
         Assert.Contains("VolumeSlider value=0.5", menu);
         Assert.StartsWith("\nSettingsMenu (inactive)", After(output, "show SettingsMenu", 1));
+        Assert.Contains("clip=BGOpen playing=True", After(output, "show AudioManager"));
         foreach (var key in new[] { "MUSIC_ON_", "SFX_ON_", "NOTIF_ON_" })
             Assert.Equal("1", Saved(save, key));
         Assert.Equal("0.5", Saved(save, "MUSIC"));
@@ -81,18 +82,16 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job19_TheBackKeyAsksToExitWhereNoClosesTheQuestionAndYesQuitsAndItClosesTheOpenWindow()
+    public void Job19_TheBackKeyClosesTheOpenWindowOnlyElseAsksToExitWhereNoClosesTheQuestionAndYesQuits()
     {
-        var output = Run(Save(), "wait 1", "show AppExitPopup", "key Escape", "wait 0.5", "show AppExitPopup", "tap ExitNoButton", "wait 0.5", "show AppExitPopup",
-            "key Escape", "wait 0.5", "tap ExitYesButton", "show CoinLabel");
-        Assert.StartsWith("\nAppExitPopup alpha=0\n", After(output, "show AppExitPopup"));
-        Assert.StartsWith("\nAppExitPopup alpha=1\n", After(output, "show AppExitPopup", 1));
-        Assert.StartsWith("\nAppExitPopup alpha=0\n", After(output, "show AppExitPopup", 2));
+        var output = Run(Save(), "wait 1", "tap MenuButton", "key Escape", "show SettingsMenu", "show AppExitPopup", "key Escape", "show AppExitPopup",
+            "tap ExitNoButton", "show AppExitPopup", "key Escape", "tap ExitYesButton", "show CoinLabel");
+        Assert.StartsWith("\nSettingsMenu (inactive)", After(output, "show SettingsMenu"));
+        Assert.StartsWith("\nAppExitPopup (inactive)", After(output, "show AppExitPopup"));
+        Assert.StartsWith("\nAppExitPopup sprite", After(output, "show AppExitPopup", 1));
+        Assert.StartsWith("\nAppExitPopup (inactive)", After(output, "show AppExitPopup", 2));
         Assert.Contains("[Application] quit", After(output, "tap ExitYesButton"));
         Assert.DoesNotContain("> show CoinLabel", output);
-
-        output = Run(Save(), "wait 1", "tap AlbumButton", "key Escape", "show PhotoAlbum");
-        Assert.StartsWith("\nPhotoAlbum (inactive)", After(output, "show PhotoAlbum"));
     }
 
     [Fact]

@@ -13,9 +13,10 @@ public class ShopJobTests : JobTest
         var output = Run(save, "show CurrencyUI", Times(4, "key Space"), "wait 2", "show CurrencyUI",
             "tap VanityButton", "tap BuyHatButton", "wait 1", "show CurrencyUI", "show HatSlot_0");
 
+        // With seed 1 the presses draw 95 gems, 49 coins, 12 gems and 31 gems, each paid in full.
         string coins = Saved(save, "coins"), gems = Saved(save, "gems");
-        Assert.NotEqual("100", coins);
-        Assert.NotEqual("5", gems);
+        Assert.Equal("149", coins);
+        Assert.Equal("143", gems);
         var gained = After(output, "show CurrencyUI", 1);
         Assert.Contains($"CoinLabel text=\"{coins}\"", gained);
         Assert.Contains($"GemLabel text=\"{gems}\"", gained);
@@ -73,14 +74,14 @@ public class ShopJobTests : JobTest
     }
 
     [Fact]
-    public void Job12_ALockedShelfSlotIsBoughtFor200Coins()
+    public void Job12_ALockedShelfSlotIsBoughtFor200CoinsAndTheNextPastryFillsIt()
     {
-        var save = Save("coins", 300);
-        var output = Run(save, "wait 1", "show ShelfSlot_3", "tap BuySlot_3", "show ShelfSlot_3", "show CoinLabel");
+        var save = Save("coins", 300, Shelf(0, 0), Shelf(1, 0), Shelf(2, 0));
+        var output = Run(save, "wait 3", "show ShelfSlot_3", "tap BuySlot_3", "show CoinLabel", Bake(2, 2), "show ShelfSlot_3");
 
         Assert.Contains("BuySlot_3 sprite=BuySlot_3\n    Price text=\"200\"", After(output, "show ShelfSlot_3"));
-        Assert.Contains("BuySlot_3 (inactive)", After(output, "show ShelfSlot_3", 1));
-        Assert.Contains("CoinLabel text=\"100\"", output);
+        Assert.Contains("CoinLabel text=\"100\"", After(output, "show CoinLabel"));
+        Assert.Contains("ShelfPastry_3 sprite=Cute_Triangle_Orange\n  BuySlot_3 (inactive)", After(output, "show ShelfSlot_3", 1));
         Assert.Equal("1", Saved(save, "Slot_3"));
     }
 

@@ -154,6 +154,7 @@ public static class Commands
                 case Toggle t: sb.Append(" isOn=").Append(t.isOn); break;
                 case TMPro.TMP_Dropdown dd: sb.Append(" value=").Append(dd.value); break;
                 case CanvasGroup g: sb.Append(" alpha=").Append(F(g.alpha)); break;
+                case AudioSource au: sb.Append(" clip=").Append(au.clip == null ? "none" : au.clip.name).Append(" playing=").Append(au.isPlaying); break;
                 case Camera cam: sb.Append(" position=").Append(cam.transform.position); break;
                 case Rigidbody2D rb: sb.Append(" position=").Append((Vector3)rb.position); break;
                 case Button b: if (!b.interactable) sb.Append(" (not interactable)"); break;

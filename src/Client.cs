@@ -163,6 +163,8 @@ public class Client : MonoBehaviour
         ClientsManager.instance.isHearth = false;
         if (hasHappyClient)
         {
+            // Counted first, so the reward of the last order includes it.
+            CorrectAnswers++;
             // Only the last order in the queue (OrdersLeft was 1) ends the visit with a coin
             // reward and a love/star effect. Otherwise the client asks again.
             if (OrdersLeft - 1 == 0)
@@ -185,7 +187,6 @@ public class Client : MonoBehaviour
             {
                 ClientsManager.instance.AskNewRequestSameClient(this);
             }
-            CorrectAnswers++;
             // Negative ids fall back to the sound set of client 0.
             if (id < 0)
                 Hyper.Audio.PlaySoundFromCollectionByString("HappyClient_0");

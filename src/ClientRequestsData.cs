@@ -57,8 +57,7 @@ public class ClientRequestsData : MonoBehaviour
     }
 
     /// <summary>
-    /// Below 0.9 always returns Result. Every later branch here cannot return, so values from 0.9
-    /// up log an error and fall back to Color.
+    /// Below 0.9 returns Result, then Color up to 0.92, Shape up to 0.94 and ColorShape for the rest.
     /// </summary>
     public static eRequests GetCommonRequest()
     {
@@ -67,7 +66,7 @@ public class ClientRequestsData : MonoBehaviour
         {
             return eRequests.Result;
         }
-        else if (rand < 0.9f && rand < 0.92f)
+        else if (rand >= 0.9f && rand < 0.92f)
         {
             return eRequests.Color;
         }
@@ -75,7 +74,7 @@ public class ClientRequestsData : MonoBehaviour
         {
             return eRequests.Shape;
         }
-        else if (rand > 0.92f && rand < 0.10f)
+        else if (rand > 0.92f && rand < 1.0f)
         {
             return eRequests.ColorShape;
         }

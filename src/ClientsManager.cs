@@ -662,7 +662,7 @@ public class ClientsManager : MonoBehaviour
     }
     public void SetClientStarLevel(int ClientID, int Quantity)
     {
-        HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.ClientStarLevel_, ClientID, GetClientStarLevel(ClientID) + Quantity);
+        HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.ClientStarLevel_, ClientID, Quantity);
     }
     public int GetClientStarLevel(int ClientID)
     {

@@ -35,6 +35,7 @@ public class Clock : MonoBehaviour
         }
         else
         {     
+            FreeLabel.gameObject.SetActive(false);
             if(UnbiasedTime.Instance.Now() > NextBellAd && Hyper.Ads.IsAdAvaible())
             {
                 AdLabel.gameObject.SetActive(true);

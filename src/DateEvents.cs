@@ -14,15 +14,14 @@ public static class DateEvents
 
     public static string DateToString(DateTime iDate)
     {
-        // Uses the current culture format, which StringToDate must read back with the same
-        // culture.
-        return (iDate.ToString());
+        // The round-trip format reads back the same whatever the device culture.
+        return (iDate.ToString("o", CultureInfo.InvariantCulture));
     }
 
     public static DateTime StringToDate(string iDate)
     {
-        // A culture change between saving and loading can make this parse fail or give another
-        // date.
+        // Reads the round-trip format in any culture, and dates saved earlier in the current
+        // culture's format.
         return DateTime.Parse(iDate, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal);
     }
 

@@ -164,15 +164,11 @@ public static partial class GameStart
         oven.BadDough = Art("Dough_Bad");
         MakeButton("HammerButton", oven.transform, oven.CallPoint, 0f, -2f);
 
-        // Nothing in the class ends a slow climb: the clock the play button starts calls Fail after five seconds.
         MicroGame_Climb climb = MicroGame<MicroGame_Climb>(eMicroTypes.Climb, "Tap fast to climb to the top!");
         climb.origin = Node("ClimbStart", climb.transform, 0f, -1f).transform;
         climb.end = Node("ClimbTop", climb.transform, 0f, 1.5f).transform;
         climb.Player = Figure("Climber", climb.transform, 0f, -1f).transform;
         climb.rope = Figure("ClimbRope", climb.transform);
-        Animator clock = climb.gameObject.AddComponent<Animator>();
-        clock.AddState("Countdown", 5f, new[] { "Fail" });
-        climb.TutorialWindow.GetComponentInChildren<Button>(true).onClick.AddListener(clock.StartCountdown);
         MakeButton("ClimbButton", climb.transform, climb.CallPoint, 0f, -2f);
 
         MicroGame_Onions onions = MicroGame<MicroGame_Onions>(eMicroTypes.Turnip, "Pick all the turnips, nothing else!");
@@ -316,11 +312,6 @@ public static partial class GameStart
     static void PlayShow(this Animator message)
     {
         message.Play("Show");
-    }
-
-    static void StartCountdown(this Animator clock)
-    {
-        clock.SetTrigger("Countdown");
     }
 
     static void BounceCaught(this OnCollisionNotify paddle)

@@ -11,12 +11,12 @@ public class HyperNotifications : MonoBehaviour
     {
         if (isPaused)
         {
-            // Going into pause clears notifications, and resuming schedules them again.
-            ClearNotifications();
+            // Going into pause schedules the reminder, and resuming clears it.
+            ScheduleNotifications();
         }
         else
         {
-            ScheduleNotifications();
+            ClearNotifications();
         }
     }
 

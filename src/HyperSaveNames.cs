@@ -23,7 +23,7 @@ public static class HyperSaveNames
     /// </summary>
     public enum FloatKeys
     {
-        coins,
+        floatCoins,
         experience
     }
     /// <summary>

@@ -24,9 +24,13 @@ public class LanguageButton : MonoBehaviour
 
         languageDropdown = GetComponent<TMP_Dropdown>();
 
-        // The handler is added here and never removed, so it keeps running after this object is
-        // destroyed.
+        // Removed again in OnDestroy.
         LanguageWizard.LanguageChanged += DrawLanguage;
+    }
+
+    private void OnDestroy()
+    {
+        LanguageWizard.LanguageChanged -= DrawLanguage;
     }
 
     private void OnEnable()

@@ -12,10 +12,9 @@ public class Section
     {
         get
         {
-            // Every section reads the same key, so all sections report the same level, and 0 when
-            // it is unset.
-            if(PlayerPrefs.HasKey("CURRENT_UPGRADE_LEVEL_"))
-               return PlayerPrefs.GetInt("CURRENT_UPGRADE_LEVEL_");
+            // Each section reads its own key, named after it, and 0 when it is unset.
+            if(PlayerPrefs.HasKey("CURRENT_UPGRADE_LEVEL_" + upgradeName))
+               return PlayerPrefs.GetInt("CURRENT_UPGRADE_LEVEL_" + upgradeName);
 
 
             return 0;

@@ -25,6 +25,8 @@ public class MicroGame_Climb : MicroGame_Base
     public override void Init()
     {
         OnPlay = false;
+        pathValue = 0;
+        score = 0;
         base.Init();
     }
 
@@ -88,6 +90,9 @@ public class MicroGame_Climb : MicroGame_Base
             { pathValue = 0; }
 
             Player.transform.position = Vector3.Lerp(origin.position, end.position, pathValue);
+            // Missing the deadline fails the climb.
+            if (TimeLeft < Time.time)
+                Fail();
         }
     }
 

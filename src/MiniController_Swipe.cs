@@ -47,9 +47,9 @@ public class MiniController_Swipe : MiniController_Base
     IEnumerator EndScreenDelayed()
     {
         yield return new WaitForSeconds(1);
-        // Rank comes from lerping 5 down to 0 by score; Lerp clamps its factor to 0..1, so any
-        // score of 1 or more gives rank 0 and a score of 0 gives 5.
-        CanvasManager.instance.winnerUI.EnableUI(Finish, (eRank)Mathf.RoundToInt(Mathf.Lerp(5, 0, score)));
+        // Rank comes from lerping 5 down to 0 by the score's share of MaxScore, so MaxScore or more
+        // gives rank 0 and a score of 0 gives 5.
+        CanvasManager.instance.winnerUI.EnableUI(Finish, (eRank)Mathf.RoundToInt(Mathf.Lerp(5, 0, score / MaxScore)));
 
         currentMicroGame.gameObject.SetActive(false);
     }

@@ -36,7 +36,7 @@ public class MiniController_Tap : MiniController_Base
         MicroWindow.SetActive(false);
 
         yield return new WaitForSeconds(1);
-        CanvasManager.instance.winnerUI.EnableUI(Finish, (eRank)Mathf.RoundToInt(Mathf.Lerp(5, 0, score)));
+        CanvasManager.instance.winnerUI.EnableUI(Finish, (eRank)Mathf.RoundToInt(Mathf.Lerp(5, 0, score / MaxScore)));
 
         currentMicroGame.gameObject.SetActive(false);
     }

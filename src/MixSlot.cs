@@ -145,9 +145,7 @@ public class MixSlot : MonoBehaviour
 		{
 		case Mixes.eMixStep.breadType:
 			HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.Recipe_,id,1);
-			// Passes id - 1 to EnableSlot, so the id stored on this slot drops by one with every
-			// call.
-			EnableSlot(id - 1);
+			EnableSlot(id);
 			break;
 		case Mixes.eMixStep.feeling:
 			profile = Recipes.GetRecipe(Mixes.instance.MixValues[0]);

@@ -285,13 +285,12 @@ public class Mixes : MonoBehaviour {
 			Hyper.Audio.PlaySoundFromCollection(RensaVia.AudioManagement.ACollectionType.PlaceIngredient);
 			if(BreadInventory.GetAvaiableSlot() != -1 && dragedMix != null)
 			{
-				// This is read before MixValues[0] is overwritten, so the raw sprite comes from
-				// the previously selected recipe.
-				recipeData = Recipes.GetRecipe(MixValues[0]);
 				if(dragedMix.currentStep == eMixStep.book)
 				{
 					MixValues[0] = dragedMix.id;
 					MixSlot.BreadID = dragedMix.id;
+					// Read after MixValues[0] is set, so the raw sprite is the chosen recipe's.
+					recipeData = Recipes.GetRecipe(MixValues[0]);
 					for(int i = 0; i < SpriteMix.Length;i++)
 					{
 						SpriteMix[i].sprite = EmptySprite;

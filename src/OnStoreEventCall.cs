@@ -12,11 +12,17 @@ public class OnStoreEventCall : MonoBehaviour
 
     private void Awake()
     {
-        // Subscribes to static events and never unsubscribes, so the handlers keep this component
-        // referenced after it is destroyed.
+        // Subscribes to static events, and unsubscribes in OnDestroy.
         ClientsManager.ShopOpen += OnShopOpen;
 
         ClientsManager.ShopClosed += OnShopClose;
+    }
+
+    private void OnDestroy()
+    {
+        ClientsManager.ShopOpen -= OnShopOpen;
+
+        ClientsManager.ShopClosed -= OnShopClose;
     }
 
     public void OnShopOpen()

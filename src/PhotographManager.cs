@@ -51,8 +51,9 @@ public class PhotographManager : MonoBehaviour
     {
         CurrentPage++;
         MementoWindow.MoveNextPage();
-        // Past the last client the album wraps to page -1, the cover picture.
-        if (this.MementoWindow.SelectedClient >= ClientsManager.instance.clients.Count)
+        // Past the last client the album wraps to page -1, the cover picture. The page decides, as
+        // MoveNextPage has already wrapped the selected client.
+        if (CurrentPage >= ClientsManager.instance.clients.Count)
         {
             MementoWindow.SelectedClient = -1;
             CurrentPage = -1;
@@ -75,11 +76,11 @@ public class PhotographManager : MonoBehaviour
     {
         MementoWindow.MovePreviousPage();
         CurrentPage--;
-        // Going back from the cover wraps to the last page, whose index equals the client count.
-        if (MementoWindow.SelectedClient < 0)
+        // Going back from the cover wraps to the last page, the last client's.
+        if (CurrentPage < -1)
         {
-            MementoWindow.SelectedClient = ClientsManager.instance.clients.Count;
-            CurrentPage = ClientsManager.instance.clients.Count;
+            MementoWindow.SelectedClient = ClientsManager.instance.clients.Count - 1;
+            CurrentPage = ClientsManager.instance.clients.Count - 1;
         }
 
         if (CurrentPage == -1)

@@ -18,6 +18,11 @@ public class TableDresser : MonoBehaviour
         LoadSavedMat();
     }
 
+    void OnDestroy()
+    {
+        VanityStoreDrawer.OnItemEquiped -= LoadSkin;
+    }
+
     void LoadSavedMat()
     {
         // -1 means no tabletop is saved, and EmptySprite is shown instead.

@@ -87,7 +87,7 @@ public class TutorialManager : MonoBehaviour {
         get
         {
             // Ranking follows the second step, which in turn follows the intro.
-            if (isSecondTutorial)
+            if (isIntroTutorial || isSecondTutorial)
                 return false;
 
             return PlayerPrefs.GetInt(RankSystemTutorial) == 0;

@@ -30,7 +30,7 @@ public class BakeryJobTests : JobTest
     public void Job3_TheLastClientLeavingClosesTheShopWithACountdownAndItReopensWhenTheTimeHasPassed()
     {
         var save = Save(Client(1, 5), Shelf(0, 5));
-        var visit = Run(save, "wait 3", "show Bubble/ResultRequest", "show BalloonText", "drag ShelfPastry_0 DropArea_0", "wait 6", "show Door");
+        var visit = InCulture("en_US", () => Run(save, "wait 3", "show Bubble/ResultRequest", "show BalloonText", "drag ShelfPastry_0 DropArea_0", "wait 6", "show Door"));
 
         Assert.Contains("ResultRequest sprite=Cute_Heart_Orange", visit);
         Assert.Matches("BalloonText text=\".+\"", visit);
@@ -38,6 +38,8 @@ public class BakeryJobTests : JobTest
         Assert.Contains("triggers=Close", door);
         Assert.Contains("DoorLight (inactive)", door);
         Assert.Matches("OpensIn text=\"Opens in: 2[34][0-9] s\"", door);
+        // The closing time saved on a device in one language is read on it in another.
+        Assert.Matches("OpensIn text=\"Opens in: 2[34][0-9] s\"", InCulture("de_DE", () => Run(save, "wait 1", "show OpensIn")));
 
         Write(save, "NEXT_CLIENT_DATE", DateTime.Now.AddMinutes(-1));
         var reopened = Run(save, "wait 3", "show Door", "show Bubble/ResultRequest");
@@ -96,7 +98,12 @@ public class BakeryJobTests : JobTest
         Assert.Contains("triggers=Eat", After(output, "show Bunny"));
         Assert.Contains("CoinLabel text=\"0\"", After(output, "show CoinLabel"));
         Assert.Contains("happy", After(output, "show Client_1"));
-        Assert.Contains("CoinLabel text=\"11\"", After(output, "show CoinLabel", 1));
+        // One coin for the wrong pastry, and 14 / 2 for the visit: one of its two orders was right.
+        Assert.Contains("CoinLabel text=\"8\"", After(output, "show CoinLabel", 1));
+
+        var critic = Save(Client(-1, 5), Shelf(0, 5), "ClientStar_-1", 39, "ClientStarLevel_-1", 1);
+        Run(critic, "wait 3", "drag ShelfPastry_0 DropArea_0", "wait 4");
+        Assert.Equal("2", Saved(critic, "ClientStarLevel_-1"));
     }
 
     [Fact]
@@ -104,13 +111,14 @@ public class BakeryJobTests : JobTest
     {
         var save = Save("coins", 400);
         var output = Run(save, "wait 3", "tap RecipeBookButton", "show BookPrice", "tap BuyBookButton", "wait 1", "show CoinLabel",
-            "show Locked_2", "show BookPrice", "tap CloseBookButton", "tap RightArrow", "show BookCover");
+            "show Locked_2", "show BookPrice", "tap CloseBookButton", "tap RightArrow", "show BookCover", "show Dough");
 
         Assert.Contains("text=\"300\"", After(output, "show BookPrice"));
         Assert.Contains("CoinLabel text=\"100\"", output);
         Assert.Contains("Locked_2 (inactive)", output);
         Assert.Contains("text=\"750\"", After(output, "show BookPrice", 1));
         Assert.Contains("BookCover sprite=Book_Scary", output);
+        Assert.Contains("Dough sprite=Dough_Scary", output);
         Assert.Equal("1", Saved(save, "Recipe_2"));
     }
 
@@ -129,5 +137,13 @@ public class BakeryJobTests : JobTest
         Assert.Contains("NewBread sprite=Cute_Bunny_Red", output);
         Assert.StartsWith("\nShop\n", After(output, "show Shop", 1));
         Assert.Contains("ShelfPastry_0 sprite=Cute_Bunny_Red", After(output, "show Shop", 1));
+
+        // Recipe 3's kitchen draws Clawbert, Tap and Climb; the climb is not tapped at all.
+        output = Run(Save("Recipe_2", 1, "Recipe_3", 1, "NEXT_CLIENT_DATE", DateTime.Now.AddMinutes(30)), "tap CookBookButton", "tap CookBookSlot_3",
+            "tap CookBookCookButton", "wait 1.2", "tap ClawbertPlayButton", "tap ClawButton", "wait 4", "tap TapPlayButton", "wait 9.5",
+            "tap ClimbPlayButton", "wait 5.5", "show BadMessage", "wait 3", "show NewIngredient");
+        Assert.Contains("\nClimb\n", output);
+        Assert.StartsWith("\nBadMessage\n", After(output, "show BadMessage"));
+        Assert.StartsWith("\nNewIngredient\n", After(output, "show NewIngredient"));
     }
 }

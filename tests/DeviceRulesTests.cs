@@ -22,6 +22,18 @@ public class DeviceRulesTests
     }
 
     [Fact]
+    public void EachLanguageChangeLoadsThatLanguagesFont()
+    {
+        Fresh.Start();
+        LanguageWizard.SetLanguage(SystemLanguage.Japanese);
+        Assert.Equal("Boku2-Bold SDF", LanguageWizard.CurrentFont.name);
+        LanguageWizard.SetLanguage(SystemLanguage.Korean);
+        Assert.Equal("Typo_DodamM SDF", LanguageWizard.CurrentFont.name);
+        LanguageWizard.SetLanguage(SystemLanguage.English);
+        Assert.Equal("FinkHeavy SDF", LanguageWizard.CurrentFont.name);
+    }
+
+    [Fact]
     public void AMissingKeyShowsTheNotLocalizedMark()
     {
         Fresh.Start();
@@ -81,6 +93,25 @@ public class DeviceRulesTests
     }
 
     [Fact]
+    public void ALoadedPopupCoveredByAnotherComesBackWhenThatOneIsPopped()
+    {
+        Fresh.Start();
+        var stack = Stack(out _, out var exit);
+        Resources.Register("Popups/Note", Popup<AlertPopup>("Note", null).gameObject);
+        var note = stack.GetPopup<AlertPopup>("Note");
+        Assert.Equal(MemoryPopupType.Disposable, note.memoryType);
+
+        stack.PushNavigationItem(note);
+        Loop.Run(0.2f);
+        stack.PushNavigationItem(exit);
+        Loop.Run(0.2f);
+        stack.PopNavigationItem();
+        Loop.Run(0.2f);
+        Assert.True(note != null);
+        Assert.Equal(1f, Alpha(note));
+    }
+
+    [Fact]
     public void TheBackKeyClosesTheTopPopupOrElseTogglesTheExitQuestion()
     {
         Fresh.Start();
@@ -137,6 +168,19 @@ public class DeviceRulesTests
         Assert.Equal(hours.Length, after.Count);
         for (int i = 0; i < hours.Length; i++) Assert.InRange(after[i], hours[i] - 0.01, hours[i]);
 
+        Loop.ApplicationPause(false);
+        Assert.Empty(NPBinding.NotificationService.Scheduled);
+    }
+
+    [Fact]
+    public void TheNextClientReminderIsSetOnPauseAndClearedOnResume()
+    {
+        Fresh.Start();
+        ClientsManager.NextClientTime = DateTime.Now.AddMinutes(90);
+        new GameObject("Hyper").AddComponent<HyperNotifications>();
+
+        Loop.ApplicationPause(true);
+        Assert.InRange((Assert.Single(NPBinding.NotificationService.Scheduled).FireDate - DateTime.Now).TotalMinutes, 89, 90);
         Loop.ApplicationPause(false);
         Assert.Empty(NPBinding.NotificationService.Scheduled);
     }

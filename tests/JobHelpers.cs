@@ -84,6 +84,15 @@ public abstract class JobTest : IDisposable
     protected static string Run(string prefs, params object[] commands) =>
         Play.Run(prefs, Flat(commands).Cast<string>().ToArray());
 
+    /// <summary>Runs the player as on a device set to that culture (e.g. "de_DE").</summary>
+    protected static string InCulture(string culture, Func<string> run)
+    {
+        string was = Environment.GetEnvironmentVariable("LC_ALL");
+        Environment.SetEnvironmentVariable("LC_ALL", culture + ".UTF-8");
+        try { return run(); }
+        finally { Environment.SetEnvironmentVariable("LC_ALL", was); }
+    }
+
     /// <summary>What the n-th run of that command printed.</summary>
     protected static string After(string output, string command, int n = 0)
     {

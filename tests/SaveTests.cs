@@ -38,6 +38,11 @@ public class SaveTests
         Assert.Equal(7, PlayerPrefs.GetInt("Slot_3"));
         Assert.Equal(9, PlayerPrefs.GetInt("Recipe_2Feeling_5"));
         Assert.Equal("soon", PlayerPrefs.GetString("CatTimer_1"));
+
+        HyperSave.SetInt(IntKeys.coins, 7);
+        HyperSave.SetFloat(FloatKeys.floatCoins, 1.5f);
+        Assert.Equal(7, HyperSave.GetInt(IntKeys.coins));
+        Assert.Equal(1.5f, HyperSave.GetFloat(FloatKeys.floatCoins));
         Assert.False(HyperSave.HasPairedIntValue(MixedKeys.RecipeFeeling, 5, 2));
     }
 

@@ -30,7 +30,8 @@ public class ShopJobTests : JobTest
         var save = Save(Client(1, 5), Shelf(0, 5), "ClientLove_1", 19);
         var output = Run(save, "wait 3", "drag ShelfPastry_0 DropArea_0", "wait 2", "show HeartBFD", Times(4, "tap Heart"), "wait 1", "show TrinketWindow",
             "tap Heart", "wait 1.5", "show TrinketWindow", "tap ShareTrinketButton", "wait 1", "show CoinLabel", "tap CloseTrinketButton", "show GiftLine_1",
-            "tap CloseGiftLogButton", "tap AlbumButton", "tap AlbumNextButton", "tap AlbumNextButton", "show Memento");
+            "tap CloseGiftLogButton", "tap AlbumButton", "tap AlbumNextButton", "tap AlbumNextButton", "show Memento",
+            Times(11, "tap AlbumNextButton"), "show CoverPicture");
 
         Assert.StartsWith("\nHeartBFD\n", After(output, "show HeartBFD"));
         Assert.StartsWith("\nTrinketWindow (inactive)", After(output, "show TrinketWindow"));
@@ -42,6 +43,8 @@ public class ShopJobTests : JobTest
         Assert.Contains("GiftSlot_1_0\n    Gift sprite=Gift_0", output);
         Assert.Contains("PuzzlePiece_0 (inactive)", After(output, "show Memento"));
         Assert.Contains("PuzzlePiece_1 sprite", After(output, "show Memento"));
+        // Twelve clients with the critic: the page after the last one is the cover again.
+        Assert.StartsWith("\nCoverPicture sprite", After(output, "show CoverPicture"));
         Assert.Equal("1", Saved(save, "ClientLoveLevel_1"));
     }
 

@@ -110,6 +110,19 @@ public class ShopRulesTests
         Assert.InRange(books.Count(book => !Recipes.IsTypeUnlocked(book)) / 2000.0, lockedShare - 0.05, lockedShare + 0.05);
     }
 
+    [Fact]
+    public void CommonRequestsAreMostlyWholePastriesThenColoursShapesAndBoth()
+    {
+        Fresh.Start();
+        var drawn = Enumerable.Range(0, 5000).Select(_ => ClientRequestsData.GetCommonRequest()).ToList();
+        double Share(eRequests request) => drawn.Count(r => r == request) / 5000.0;
+
+        Assert.InRange(Share(eRequests.Result), 0.88, 0.92);
+        Assert.InRange(Share(eRequests.Color), 0.01, 0.03);
+        Assert.InRange(Share(eRequests.Shape), 0.01, 0.03);
+        Assert.InRange(Share(eRequests.ColorShape), 0.05, 0.07);
+    }
+
     /// <summary>The client's current order is book 1 product 0 (a red bunny), behind an earlier one for book 2 product 5.</summary>
     [Theory]
     [InlineData(eRequests.Book, 1, 8, true)]

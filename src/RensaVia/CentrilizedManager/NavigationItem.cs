@@ -143,19 +143,19 @@ namespace RensaVia.CentrilizedManager
         }
 
         /// <summary>
-        /// Disposable items are destroyed; cached ones are only hidden. Both paths end the
-        /// animating flag set by Open or Close.
+        /// Disposable items are destroyed; cached ones, and saved ones that ReOpen shows again, are
+        /// only hidden. Both paths end the animating flag set by Open or Close.
         /// </summary>
         public void OnCloseAnimationEnds()
         {
             animating = false;
-            if (memoryType == MemoryPopupType.Disposable)
+            if (memoryType == MemoryPopupType.Disposable && !itemSaved)
             {
                 Destroy(this.gameObject);
             }
             else
             {
-                // Assumes a CanvasGroup exists on cached items.
+                // Assumes a CanvasGroup exists on cached and saved items.
                 _canvasGroup.alpha = 0;
                 _canvasGroup.interactable = false;
                 _canvasGroup.blocksRaycasts = false;

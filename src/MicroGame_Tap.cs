@@ -31,6 +31,7 @@ public class MicroGame_Tap : MicroGame_Base
     public override void Init()
     {
         OnPlay = false;
+        pathValue = 0f;
         CircleFill.fillAmount = 1f;
         base.Init();
     }

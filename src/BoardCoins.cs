@@ -27,6 +27,11 @@ public class BoardCoins : MonoBehaviour
         instance = this;
     }
 
+    void OnDestroy()
+    {
+        LerpCoin.OnCoinRedemed -= ReturnCoin;
+    }
+
     void AddNewCoin()
     {
         coinQueue.Enqueue(Instantiate(prefab, transform));

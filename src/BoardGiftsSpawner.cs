@@ -24,6 +24,11 @@ public class BoardGiftsSpawner : MonoBehaviour
         instance = this;
     }
 
+    void OnDestroy()
+    {
+        BoardGift.OnGiftRedeemed -= ReturnGift;
+    }
+
     void AddNewGiftInstance()
     {
         giftQueue.Enqueue(Instantiate(prefab, transform));

@@ -30,6 +30,11 @@ public class BunnyDresser : MonoBehaviour
 		LoadSavedClothes();
 	}
 
+	void OnDestroy()
+	{
+		VanityStoreDrawer.OnItemEquiped -= LoadSkin;
+	}
+
 	void LoadSavedHat()
 	{
 		// -1 means no hat is saved, and the hat slot is then hidden.

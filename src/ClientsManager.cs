@@ -129,9 +129,13 @@ public class ClientsManager : MonoBehaviour
             }
         }
         // The subscription is on a static event, so it persists beyond this instance unless it is
-        // removed.
+        // removed, as OnDestroy does.
         ClientsManager.OnClientSatisfied += new ClientsManager.ClientManagerIDCall(this.DropSuccess);
         Hyper.Notifications.CancelNotifications();
+    }
+    private void OnDestroy()
+    {
+        ClientsManager.OnClientSatisfied -= new ClientsManager.ClientManagerIDCall(this.DropSuccess);
     }
     public bool IsClientShown(int ClientID)
     {

@@ -17,9 +17,13 @@ public class ClockBFD : MonoBehaviour
 
     private void Start()
     {
-        // Subscribed and never removed, so a destroyed instance stays attached to the static
-        // event.
+        // Removed again in OnDestroy.
         ClientsManager.OnBellUsed += TriggerBFD;
+    }
+
+    private void OnDestroy()
+    {
+        ClientsManager.OnBellUsed -= TriggerBFD;
     }
 
     public void TriggerBFD()

@@ -21,10 +21,17 @@ public class ExperienceBar : MonoBehaviour
         TargetExp = fakeValue;
         DrawExperience();
         LevelLabel.text = ShopExperience.CurrentLevel.ToString();
-        // These subscriptions are never removed.
+        // These subscriptions are removed in OnDestroy.
         ShopExperience.OnExperienceChanged += UpdateBar;
         ShopExperience.OnReadyToEvolve += DrawReadyToEvolve;
         ShopExperience.OnShopLevelChanged += OnEvolution;
+    }
+
+    void OnDestroy()
+    {
+        ShopExperience.OnExperienceChanged -= UpdateBar;
+        ShopExperience.OnReadyToEvolve -= DrawReadyToEvolve;
+        ShopExperience.OnShopLevelChanged -= OnEvolution;
     }
 
     public void UpdateBar(float value)

@@ -31,6 +31,7 @@ public class MicroGame_Clawbert : MicroGame_Base
     {
         base.Init();
         OnPlay = false;
+        rank = eRank.D;
 
         Claw.transform.localPosition = new Vector3(Claw.transform.localPosition.x, Claw.transform.localPosition.y, 0);
 
@@ -53,10 +54,12 @@ public class MicroGame_Clawbert : MicroGame_Base
     }
 
     /// <summary>
-    /// Skips the cherry reset in this class's Finish and ends with rank S.
+    /// Skips the cherry reset in this class's Finish and ends with rank S, in place of the pending
+    /// DelayedFinish.
     /// </summary>
     public void TriggerCake()
     {
+        StopAllCoroutines();
         rank = eRank.S;
 
         base.Finish();

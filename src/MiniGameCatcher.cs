@@ -31,8 +31,7 @@ public class MiniGameCatcher : MonoBehaviour
 
     void Start()
     {
-      // Nothing here unsubscribes from this static event, so a destroyed catcher would keep
-      // receiving bubble events.
+      // OnDestroy unsubscribes from this static event.
       BubbleInteractable.OnCollision += ReturnBubble;
         Ball.GetComponent<BallCatcher>().SetHighScoreText();
         Ball.GetComponent<BallCatcher>().ResetCurrenthScoreText();
@@ -45,6 +44,11 @@ public class MiniGameCatcher : MonoBehaviour
         {
             CoinBubblesReady.Enqueue(CoinBubbles[i]);
         }
+    }
+
+    void OnDestroy()
+    {
+      BubbleInteractable.OnCollision -= ReturnBubble;
     }
 
     void Update()

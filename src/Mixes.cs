@@ -72,6 +72,10 @@ public class Mixes : MonoBehaviour {
 	public static event MixesCall OnMixStarted;
 	public static event MixesCall OnMixFinished;
 
+	// The shop handlers added in Start, kept so that OnDestroy can remove them.
+	private ClientsManager.ClientManagerCall onShopOpen;
+	private ClientsManager.ClientManagerCall onShopClosed;
+
 	void Awake()
 	{
 		// Set in Awake so MixSlot and other scripts can reach this table through instance during
@@ -86,13 +90,13 @@ public class Mixes : MonoBehaviour {
 	{
 		MixSlot.OnMixDrag += OnDragStarted;
 		MixSlot.OnEndMixDrag += OnDragEnded;
-		ClientsManager.ShopOpen += delegate
+		ClientsManager.ShopOpen += onShopOpen = delegate
 		{
 			BellButton.SetActive(false);
 			ForceUnlockSlotsInteraction();
 		};
 
-		ClientsManager.ShopClosed += delegate
+		ClientsManager.ShopClosed += onShopClosed = delegate
 		{
 			if(TutorialManager.isTutorialOver)
 			{
@@ -121,6 +125,15 @@ public class Mixes : MonoBehaviour {
 		{
 			ingredientDoors.SetBool("close",true);
 		}
+	}
+
+	void OnDestroy()
+	{
+		ClientsManager.ShopClosed -= InterruptCooking;
+		MixSlot.OnMixDrag -= OnDragStarted;
+		MixSlot.OnEndMixDrag -= OnDragEnded;
+		ClientsManager.ShopOpen -= onShopOpen;
+		ClientsManager.ShopClosed -= onShopClosed;
 	}
 
 	public void ForceUnlockSlotsInteraction()

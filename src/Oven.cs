@@ -95,10 +95,13 @@ public class Oven : MonoBehaviour {
 
     /// <summary>
     /// Clears the fill flag before reading the saved bread, shape and filling, so a second tap
-    /// cannot open it twice.
+    /// cannot open it twice. With no free inventory slot the oven stays full.
     /// </summary>
     public void Open()
     {
+        if (BreadInventory.GetAvaiableSlot() < 0)
+            return;
+
         if (OnOpened != null)
         {
             OnOpened(this);
@@ -114,7 +117,7 @@ public class Oven : MonoBehaviour {
 
         SingleProduct product = recipe.GetProduct(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]);
 
-        // A negative slot means the inventory is full and the product is not stored.
+        // A free slot was checked above, so the product is stored.
         int avasl = BreadInventory.GetAvaiableSlot();
 
         if (avasl>=0)

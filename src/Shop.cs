@@ -19,6 +19,11 @@ public class Shop : MonoBehaviour
         // Draws the grid once at start so slots show saved inventory before any recipe finishes.
         EnableShop();
     }
+    void OnDestroy()
+    {
+        MiniGameManager.OnRecipeStarted -= DisableShop;
+        MiniGameManager.OnRecipeFinished -= EnableShop;
+    }
     void DisableShop(Kitchen mini)
     {
         gameObject.SetActive(false);

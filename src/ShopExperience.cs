@@ -39,26 +39,25 @@ public static class ShopExperience
         if (GetExperience() + quantity < ExpLimits[CurrentLevel])
         {
             HyperSave.SetFloat(HyperSaveNames.FloatKeys.experience, GetExperience() + quantity);
-
-            if (OnExperienceChanged != null)
-            {
-                OnExperienceChanged(GetExperience());
-            }
-
-            if (GetExperience() >= CurrentLimit)
-            {
-
-                if (OnReadyToEvolve != null)
-                {
-                    OnReadyToEvolve(CurrentLevel);
-                }
-            }
         }
         else
         {
-            // The cap path stores the limit without raising OnExperienceChanged or
-            // OnReadyToEvolve.
             HyperSave.SetFloat(HyperSaveNames.FloatKeys.experience, ExpLimits[CurrentLevel]);
+        }
+
+        // Both paths report the change, and reaching the cap makes the shop ready to evolve.
+        if (OnExperienceChanged != null)
+        {
+            OnExperienceChanged(GetExperience());
+        }
+
+        if (GetExperience() >= CurrentLimit)
+        {
+
+            if (OnReadyToEvolve != null)
+            {
+                OnReadyToEvolve(CurrentLevel);
+            }
         }
 
         if (CanLevelUp)

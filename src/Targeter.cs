@@ -6,10 +6,16 @@ public class Targeter : MonoBehaviour
     
     void Start()
     {
-        // Both handlers are static events and are never removed here.
+        // Both handlers are on static events; OnDestroy removes them.
         MiniGameManager.OnRecipeStarted += OnRecipeStarted;
         MiniGameManager.OnRecipeFinished += OnRecipeFinished;
 
+    }
+
+    void OnDestroy()
+    {
+        MiniGameManager.OnRecipeStarted -= OnRecipeStarted;
+        MiniGameManager.OnRecipeFinished -= OnRecipeFinished;
     }
 
     void OnRecipeStarted(Kitchen newKitchen)

@@ -31,6 +31,11 @@ public class TrinketBFD : MonoBehaviour
         ClientsManager.OnClientLevelUp += OnClientCall;
     }
 
+    void OnDestroy()
+    {
+        ClientsManager.OnClientLevelUp -= OnClientCall;
+    }
+
 
     private void OnEnable()
     {

@@ -12,10 +12,9 @@ public class TutorialBlockOnClientsEmpty : TutorialBlock
 
     public void OnShopClosed()
     {
-        // Unsubscribes before the check, so if slots are still occupied the step never finishes.
-        ClientsManager.ShopClosed -= OnShopClosed;
-        
+        // Stays subscribed until a closing finds the main slots empty.
         if(ClientsManager.instance.AreAllMainSlotsEmpty()){
+            ClientsManager.ShopClosed -= OnShopClosed;
             
             Finish();
         }

@@ -157,6 +157,12 @@ public class TutorialManager : MonoBehaviour {
 
     }
 
+    void OnDestroy()
+    {
+        TrinketBFD.OnPhotoCall -= CallFirstPictureTutorial;
+        TrinketBFD.OnTrinketCall -= CallFirstTrinketTutorial;
+    }
+
 
     #endregion
 

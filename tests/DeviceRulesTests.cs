@@ -93,14 +93,17 @@ public class DeviceRulesTests
     }
 
     [Fact]
-    public void ALoadedPopupCoveredByAnotherComesBackWhenThatOneIsPopped()
+    public void ALoadedPopupIsDestroyedOnlyWhenItsOwnCloseEnds()
     {
         Fresh.Start();
         var stack = Stack(out _, out var exit);
         Resources.Register("Popups/Note", Popup<AlertPopup>("Note", null).gameObject);
         var note = stack.GetPopup<AlertPopup>("Note");
         Assert.Equal(MemoryPopupType.Disposable, note.memoryType);
+        bool closed = false;
+        note.SetOpenCloseCallbacks(null, () => closed = true);
 
+        // Covered by another popup, it comes back when that one is popped.
         stack.PushNavigationItem(note);
         Loop.Run(0.2f);
         stack.PushNavigationItem(exit);
@@ -109,6 +112,12 @@ public class DeviceRulesTests
         Loop.Run(0.2f);
         Assert.True(note != null);
         Assert.Equal(1f, Alpha(note));
+
+        // On top when all close, it plays its close to the end.
+        stack.CloseAll();
+        Loop.Run(0.2f);
+        Assert.True(closed);
+        Assert.True(note == null);
     }
 
     [Fact]

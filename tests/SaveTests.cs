@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using UnityEngine;
 using Xunit;
@@ -23,6 +25,27 @@ public class SaveTests
         Assert.Equal("Bun", HyperSave.GetString(StringKeys.UserName));
         PlayerPrefs.FilePath = null;
         System.IO.File.Delete(file);
+    }
+
+    [Fact]
+    public void AFreedSceneLeavesNoHandlerOnTheGamesStaticEvents()
+    {
+        Fresh.Start();
+        foreach (var key in new[] { "MAIN_TUTORIAL", "FIRST_TUTORIAL", "SECOND_TUTORIAL", "RANKSYSTEM_TUTORIAL", "PURCHASEBOOK_TUTORIAL" })
+            PlayerPrefs.SetInt(key, 1);
+        Loop.RunInitializers(typeof(GameStart).Assembly);
+        Loop.Run(3f);
+        foreach (var root in Loop.Objects.Where(o => o.transform.parent == null).ToList())
+            UnityEngine.Object.Destroy(root);
+        Loop.Frame();
+
+        var kept = typeof(GameStart).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && f.GetValue(null) != null)
+            .SelectMany(f => ((Delegate)f.GetValue(null)).GetInvocationList(), (f, d) => (field: f.DeclaringType.Name + "." + f.Name, target: d.Target))
+            .Where(h => h.target is UnityEngine.Object o && o == null)
+            .Select(h => h.field + " -> " + h.target.GetType().Name);
+        Assert.Empty(kept);
     }
 
     [Fact]

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static HyperSaveNames;
@@ -21,6 +23,69 @@ public class ShopRulesTests
     static void OwnBooks(int count)
     {
         for (int book = 2; book <= count; book++) HyperSave.SetFixedInt(FixedIntKeys.Recipe_, book, 1);
+    }
+
+    [Fact]
+    public void AFinishedOvenKeepsItsPastryUntilTheShelfHasRoom()
+    {
+        Fresh.Start();
+        for (int slot = 0; slot < 3; slot++) BreadInventory.SetSlotIngredientType(slot, 1, 0);
+        HyperSave.SetFixedInt(FixedIntKeys.OvenFill_, 0, 1);
+        HyperSave.SetFixedInt(FixedIntKeys.OvenBreadValue_, 0, 1);
+        var oven = new GameObject("Oven").AddComponent<Oven>();
+
+        oven.OnTap();
+        Assert.True(oven.isFilled);
+
+        BreadInventory.EmptySlot(2);
+        oven.OnTap();
+        Assert.False(oven.isFilled);
+        Assert.Equal(1, BreadInventory.GetSlotIngredientType(2));
+    }
+
+    [Fact]
+    public void ExperienceUpToTheLimitIsReportedAndReachingItMakesTheShopReadyToEvolve()
+    {
+        Fresh.Start();
+        var canvas = new GameObject("Canvas").AddComponent<CanvasManager>();
+        canvas.upgradePanelLetter = new GameObject("Letter");
+        canvas.upgradePanelLetter.SetActive(false);
+        var changed = new List<float>();
+        var ready = new List<float>();
+        ShopExperience.ExperienceShopEvent onChanged = changed.Add, onReady = ready.Add;
+        ShopExperience.OnExperienceChanged += onChanged;
+        ShopExperience.OnReadyToEvolve += onReady;
+        try
+        {
+            ShopExperience.AddExperience(50);
+            ShopExperience.AddExperience(30);
+            Assert.Equal(new[] { 50f, 60f }, changed);
+            Assert.Equal(new[] { 0f }, ready);
+            Assert.True(canvas.upgradePanelLetter.activeSelf);
+        }
+        finally
+        {
+            ShopExperience.OnExperienceChanged -= onChanged;
+            ShopExperience.OnReadyToEvolve -= onReady;
+        }
+    }
+
+    [Fact]
+    public void TheServeAllStepWaitsForAClosingThatLeavesNoClient()
+    {
+        Fresh.Start();
+        var manager = Line(1);
+        manager.mainClient = manager.clients[0];
+        var step = new GameObject("Step").AddComponent<TutorialBlockOnClientsEmpty>();
+        var shopClosed = typeof(ClientsManager).GetField("ShopClosed", BindingFlags.NonPublic | BindingFlags.Static);
+
+        step.Trigger();
+        ((Delegate)shopClosed.GetValue(null)).DynamicInvoke();
+        Assert.True(step.gameObject.activeSelf);
+
+        manager.mainClient = null;
+        ((Delegate)shopClosed.GetValue(null)).DynamicInvoke();
+        Assert.False(step.gameObject.activeSelf);
     }
 
     [Fact]

@@ -154,8 +154,8 @@ namespace RensaVia.CentrilizedManager
         }
 
         /// <summary>
-        /// Only the topmost item plays its close animation; the rest are cached or destroyed at
-        /// once.
+        /// Only the topmost item plays its close animation, whose end destroys it if disposable; the
+        /// rest are cached or destroyed at once.
         /// </summary>
         public void CloseAll()
         {
@@ -171,7 +171,7 @@ namespace RensaVia.CentrilizedManager
                 {
                     _cachedPopups.Add(currItem);
                 }
-                else
+                else if (closeAnimationIndex > 0)
                 {
                     Destroy(currItem.gameObject);
                 }

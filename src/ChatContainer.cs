@@ -18,6 +18,8 @@ public class ChatContainer : MonoBehaviour
 		locked = ilocked;
 		gameObject.SetActive(true);
 		label.text = text;
+		if (Portrait != null)
+			portrait.sprite = Portrait;
 		OnTapFinished = FinishedTapCallBack;
 		// Stops the previous reveal so a retrigger doesn't run two on one label.
 		if (num != null)

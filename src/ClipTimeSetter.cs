@@ -35,13 +35,12 @@ public class ClipTimeSetter : MonoBehaviour
         {
             if (Current < Target)
             {
-                // Rises at 0.015 per tick and falls faster at 0.025; steps may overshoot and make
-                // Current oscillate around Target.
-                Current += 0.015f;
+                // Rises at 0.015 per tick and falls faster at 0.025, stopping at Target.
+                Current = Mathf.Min(Current + 0.015f, Target);
             }
             else
             {
-                Current -= 0.025f;
+                Current = Mathf.Max(Current - 0.025f, Target);
             }
 
             Current = Mathf.Clamp01(Current);

@@ -80,11 +80,11 @@ public static class DateEvents
             j++;
         }
 
-        // Only the single index at j+1 is checked and cleared, not index j.
-        if (PlayerPrefs.HasKey("SavedTime_Key_" + (j+1)))
+        // Clears the index right after the last one written, where a stale entry would sit.
+        if (PlayerPrefs.HasKey("SavedTime_Key_" + j))
         {
-            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + (j+1)));
-            PlayerPrefs.DeleteKey("SavedTime_Key_" + (j+1));
+            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + j));
+            PlayerPrefs.DeleteKey("SavedTime_Key_" + j);
         }
     }
 

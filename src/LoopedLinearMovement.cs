@@ -18,6 +18,7 @@ public class LoopedLinearMovement : MonoBehaviour
 
     void FixedUpdate()
     {
+        if (Time.time >= DelayedStart)
         {
             transform.localPosition = Vector3.Lerp(Origin, Target, t);
             // At speed 0.1, each sweep takes 10 physics steps before t returns to 0.

@@ -33,6 +33,8 @@ public class MicroGame_CatchEggs : MicroGame_Base
         base.Init();
 
         score = 0;
+        Fails = 0;
+        ScoreLabel.text = score.ToString();
 
         for (int i = 0; i < ScoreObjects.Length; i++)
         {

@@ -40,6 +40,8 @@ public class MicroGame_Fall : MicroGame_Base
 
         // Reset score at start
         score = 0;
+        Fails = 0;
+        ScoreLabel.text = score.ToString();
         for (int i = 0; i < ScoreObjects.Length; i++)
         {
             ScoreObjects[i].SetActive(false);

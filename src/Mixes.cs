@@ -554,16 +554,15 @@ public class Mixes : MonoBehaviour {
 
 			tapAudioItt++;
 
-			// A new tap clip plays only on every second tap. Index 0 is never used, since
-			// tapAudioItt2 is incremented before it is read.
+			// A new tap clip plays only on every second tap, from the first clip on.
 			if(tapAudioItt % 2 == 0)
 			{
-				tapAudioItt2++;
 				if(tapAudioItt2 < tapAudios.Length)
 				{
 					tapAudioSource.clip = tapAudios[tapAudioItt2];
 					tapAudioSource.Play();
 				}
+				tapAudioItt2++;
 			}
 
 			TimeSetter.SetClipTime(SmashValue);

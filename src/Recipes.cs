@@ -85,7 +85,7 @@ public static class Recipes
         // book 1 loads.
         if (data[id] == null)
         {
-            return data[1];
+            return id == 1 ? null : GetRecipe(1);
         }
         else
         {
@@ -99,7 +99,7 @@ public static class Recipes
 
     public static Sprite GetBreadSprite(int MainType, int SubType)
     {
-        return data[MainType].products[0].GetSprite();
+        return GetRecipe(MainType).products[SubType].GetSprite();
     }
 
 

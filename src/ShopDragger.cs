@@ -114,8 +114,7 @@ public class ShopDragger : MonoBehaviour
     }
 
     /// <summary>
-    /// Sets hover on the main client for the matching index and clears it otherwise; -99 matches no
-    /// index, so it always clears.
+    /// Sets hover on the main client for the matching index; -99 matches no index and clears it.
     /// </summary>
     void HoverAction(int iD)
     {
@@ -131,7 +130,8 @@ public class ShopDragger : MonoBehaviour
             }
             else
             {
-                if(ClientsManager.instance.ClientRequestBubble[a] != null)
+                // Only the clearing call (-99) clears it, so a later bubble cannot undo a hover.
+                if(ClientsManager.instance.ClientRequestBubble[a] != null && iD < 0)
                 {
                     if(ClientsManager.instance.mainClient != null)
                     {

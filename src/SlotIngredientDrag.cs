@@ -23,8 +23,8 @@ public class SlotIngredientDrag : MonoBehaviour
 
     public void OnEndDrag()
     {
-        // If the shop closes mid-drag, EndDrag is skipped and the picture stays hidden.
-        if (ClientsManager.isShopOpen)
+        // Ends any drag that OnBeginDrag started, also when the shop closed meanwhile.
+        if (ClientsManager.isShopOpen || !SlotRenderer.enabled)
         {
             ShopDragger.instance.EndDrag();
             SlotRenderer.enabled = true;

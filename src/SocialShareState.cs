@@ -10,6 +10,7 @@ public static class SocialShareState
 	/// Static, so only the canvas from the latest ShareMedia call is hidden when a share finishes.
 	/// </summary>
 	private static CanvasGroup canvasToDisable;
+	private static Action onShareEnded;
 	public static bool socialShareEnabled
 	{
 		get
@@ -42,6 +43,7 @@ public static class SocialShareState
 	{
 		Debug.Log("ShareMedia");
 		canvasToDisable = toDisable;
+		onShareEnded = endCallback;
 		ShareSheet shareSheet = new ShareSheet();
 		shareSheet.Text = message;
 		shareSheet.AttachImage(texture);
@@ -57,5 +59,6 @@ public static class SocialShareState
 			canvasToDisable.alpha = 0f;
 			canvasToDisable.interactable = false;
 		}
+		onShareEnded?.Invoke();
 	}
 }

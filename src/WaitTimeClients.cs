@@ -35,13 +35,12 @@ public class WaitTimeClients : MonoBehaviour
         // Uses the device clock, so changing the system time moves the countdown.
         TimeSpan Diff = (nextTriggerTime - System.DateTime.Now);
 
-        // Minutes is only the minutes component, so a wait of 1 hour 5 minutes shows 5 and takes
-        // the seconds branch.
-        if (Diff.Minutes > 0)
+        // Whole minutes of the wait, hours included: 1 hour 5 minutes shows 65.
+        if ((int)Diff.TotalMinutes > 0)
         {
-            if (Diff.Minutes > 10)
+            if ((int)Diff.TotalMinutes > 10)
             {
-                label.text = OpensIn + " " + Diff.Minutes + TimeMinutes;
+                label.text = OpensIn + " " + (int)Diff.TotalMinutes + TimeMinutes;
             }
             else
             {

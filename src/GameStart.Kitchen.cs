@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// The kitchen (job 10): the cook book window, MiniGameManager with each recipe's kitchen, the
+/// The kitchen: the cook book window, MiniGameManager with each recipe's kitchen, the
 /// micro-game prefabs the kitchens load, the Start/Perfect/Bad messages, the winner screen and the
 /// new-ingredient window.
 /// </summary>

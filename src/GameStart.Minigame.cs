@@ -4,7 +4,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// The ball catcher (job 11): the bunny follows the mouse and bounces the ball up into the bubbles;
+/// The ball catcher: the bunny follows the mouse and bounces the ball up into the bubbles;
 /// opened by the minigame button, which shows while the shop is closed.
 /// </summary>
 public static partial class GameStart

@@ -1,11 +1,11 @@
 using System;
 using Xunit;
 
-/// <summary>Jobs 1, 3 to 6, 9 and 10 of JOBS.md, played through the stand-in player from a save.</summary>
+/// <summary>Saving, customers, the bell, baking, serving, recipe books and the kitchen, played through the stand-in player from a save.</summary>
 public class BakeryJobTests : JobTest
 {
     [Fact]
-    public void Job1_SavedProgressShowsAgainAfterAQuitAndANewStart()
+    public void SavedProgressShowsAgainAfterAQuitAndANewStart()
     {
         var save = Save("coins", 123, "gems", 7, "Slot_3", 1, Shelf(3, 4), "Recipe_2", 1, "ClientShown_2", 1, "ClientLove_2", 10,
             "Client_2Gift_0", 1, "Hats_1", 1, "Hats_-1", 1, "MUSIC_ON_", 1, "SAVED_LANGUAGE", 34, "NEXT_CLIENT_DATE", DateTime.Now.AddMinutes(30));
@@ -27,7 +27,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job3_TheLastClientLeavingClosesTheShopWithACountdownAndItReopensWhenTheTimeHasPassed()
+    public void TheLastClientLeavingClosesTheShopWithACountdownAndItReopensWhenTheTimeHasPassed()
     {
         var save = Save(Client(1, 5), Shelf(0, 5));
         var visit = InCulture("en_US", () => Run(save, "wait 3", "show Bubble/ResultRequest", "show BalloonText", "drag ShelfPastry_0 DropArea_0", "wait 6", "show Door"));
@@ -49,7 +49,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job4_TheClosedShopsBellCosts150OrAnAdThenItsEffectOpensTheShop()
+    public void TheClosedShopsBellCosts150OrAnAdThenItsEffectOpensTheShop()
     {
         var paid = Save("coins", 400, "NEXT_CLIENT_DATE", DateTime.Now.AddMinutes(30), "LAST_BELL_DATE", DateTime.Now.AddMinutes(30));
         var output = Run(paid, "wait 1", "show BellButton", "tap BellButton", "show CoinLabel", "show BellEffect", "show Door",
@@ -73,7 +73,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job5_APastryBakedWithTapsGoesToTheFirstFreeShelfSlotAndIntoTheBook()
+    public void APastryBakedWithTapsGoesToTheFirstFreeShelfSlotAndIntoTheBook()
     {
         var save = Save(Shelf(0, 0));
         var output = Run(save, "wait 3", Bake(1, 2), "show ShelfPastry_1", "tap RecipeBookButton", "wait 0.5", "show Pastry_1_5");
@@ -84,7 +84,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job6_AWrongPastryMakesTheClientSadTheRightOnePaysAndTheBunnyEatsWhatIsThrownAway()
+    public void AWrongPastryMakesTheClientSadTheRightOnePaysAndTheBunnyEatsWhatIsThrownAway()
     {
         var save = Save(Client(1, 3, 5), Shelf(0, 0), Shelf(1, 3), Shelf(2, 1));
         var output = Run(save, "wait 3", "show Bubble", "drag ShelfPastry_0 DropArea_0", "show SadExpression", "wait 2", "show Bubble/ResultRequest",
@@ -107,7 +107,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job9_ABoughtBookOpensItsPageRaisesThePriceAndTheTableArrowTurnsToIt()
+    public void ABoughtBookOpensItsPageRaisesThePriceAndTheTableArrowTurnsToIt()
     {
         var save = Save("coins", 400);
         var output = Run(save, "wait 3", "tap RecipeBookButton", "show BookPrice", "tap BuyBookButton", "wait 1", "show CoinLabel",
@@ -123,7 +123,7 @@ public class BakeryJobTests : JobTest
     }
 
     [Fact]
-    public void Job10_TheCookBookPlaysThreeMicroGamesWhileTheShopHidesThenShelvesTheNewPastry()
+    public void TheCookBookPlaysThreeMicroGamesWhileTheShopHidesThenShelvesTheNewPastry()
     {
         var output = Run(Save(), "tap CookBookButton", "tap CookBookSlot_1", "tap CookBookCookButton", "show Shop", "wait 1", "tap TapPlayButton",
             "show StartMessage", Times(130, "tap PullButton"), "wait 0.8", "show PerfectMessage",

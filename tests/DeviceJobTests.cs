@@ -4,11 +4,11 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 14 to 20 of JOBS.md, played through the stand-in player from a save.</summary>
+/// <summary>Settings, notifications, sharing, rating and links, the rewarded cookie, the back key and the camera drag, played through the stand-in player from a save.</summary>
 public class DeviceJobTests : JobTest
 {
     [Fact]
-    public void Job14_TheMenusTogglesSliderAndLanguageChangeTheirIconsTextsAndSavedSettings()
+    public void TheMenusTogglesSliderAndLanguageChangeTheirIconsTextsAndSavedSettings()
     {
         var save = Save();
         var output = Run(save, "wait 1", "tap MenuButton", "tap MusicToggle", "tap SoundToggle", "tap NotificationsToggle",
@@ -27,7 +27,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job15_PauseSchedulesTheWakeUpRemindersFromTheNextClientTimeAndResumeCancelsThem()
+    public void PauseSchedulesTheWakeUpRemindersFromTheNextClientTimeAndResumeCancelsThem()
     {
         var next = DateTime.Now.AddMinutes(30);
         var output = Run(Save("NEXT_CLIENT_DATE", next), "wait 1", "pause", "resume");
@@ -42,7 +42,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job16_SharingThePhotoHidesTheButtonsTakesTheShotFlashesAndOpensTheShareSheet()
+    public void SharingThePhotoHidesTheButtonsTakesTheShotFlashesAndOpensTheShareSheet()
     {
         var output = Run(Save(), "wait 1", "tap AlbumButton", "tap SharePhotoButton", "show PhotoAlbum", "wait 1", "show PhotoAlbum");
 
@@ -56,7 +56,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job17_TheRateButtonAsksForAReviewAndEachSocialButtonOpensItsAddress()
+    public void TheRateButtonAsksForAReviewAndEachSocialButtonOpensItsAddress()
     {
         string[] social = { "Twitter", "Facebook", "Instagram", "TikTok", "Youtube", "Rensavia" };
         var output = Run(Save(), new[] { "wait 1", "tap MenuButton", "tap RateButton" }.Concat(social.Select(s => "tap " + s + "Button")).ToArray());
@@ -68,7 +68,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job18_TheCookieAppearsAfterItsWaitPaysItsAdWith70CoinsAndComesBack45MinutesLater()
+    public void TheCookieAppearsAfterItsWaitPaysItsAdWith70CoinsAndComesBack45MinutesLater()
     {
         var save = Save();
         var output = Run(save, "wait 1", "show Cookie", "wait 30", "show Cookie", "tap Cookie", "wait 2", "show Cookie", "show CoinLabel");
@@ -82,7 +82,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job19_TheBackKeyClosesTheOpenWindowOnlyElseAsksToExitWhereNoClosesTheQuestionAndYesQuits()
+    public void TheBackKeyClosesTheOpenWindowOnlyElseAsksToExitWhereNoClosesTheQuestionAndYesQuits()
     {
         var output = Run(Save(), "wait 1", "tap MenuButton", "key Escape", "show SettingsMenu", "show AppExitPopup", "key Escape", "show AppExitPopup",
             "tap ExitNoButton", "show AppExitPopup", "key Escape", "tap ExitYesButton", "show CoinLabel");
@@ -95,7 +95,7 @@ public class DeviceJobTests : JobTest
     }
 
     [Fact]
-    public void Job20_DraggingTheSceneMovesTheCameraTheOtherWaySlidesOnAndStopsAtItsLimit()
+    public void DraggingTheSceneMovesTheCameraTheOtherWaySlidesOnAndStopsAtItsLimit()
     {
         var output = Run(Save(), "show Main Camera", "drag CameraDragArea MenuButton", "show Main Camera", "wait 1", "show Main Camera",
             "drag CameraDragArea MenuButton", "drag CameraDragArea MenuButton", "wait 1", "show Main Camera");

@@ -3,11 +3,11 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 7, 8, 11, 12 and 13 of JOBS.md, played through the stand-in player from a save.</summary>
+/// <summary>The wallet, love, gifts and album, the ball catcher, shelf slots and vanity, played through the stand-in player from a save.</summary>
 public class ShopJobTests : JobTest
 {
     [Fact]
-    public void Job7_TheLabelsFollowTheWalletAndAPurchaseWithoutEnoughSpendsNothing()
+    public void TheLabelsFollowTheWalletAndAPurchaseWithoutEnoughSpendsNothing()
     {
         var save = Save("coins", 100, "gems", 5);
         var output = Run(save, "show CurrencyUI", Times(4, "key Space"), "wait 2", "show CurrencyUI",
@@ -25,7 +25,7 @@ public class ShopJobTests : JobTest
     }
 
     [Fact]
-    public void Job8_LoveAtItsLimitGivesAHeartWhoseFifthTapOpensTheGiftThenLoggedAndInTheAlbum()
+    public void LoveAtItsLimitGivesAHeartWhoseFifthTapOpensTheGiftThenLoggedAndInTheAlbum()
     {
         var save = Save(Client(1, 5), Shelf(0, 5), "ClientLove_1", 19);
         var output = Run(save, "wait 3", "drag ShelfPastry_0 DropArea_0", "wait 2", "show HeartBFD", Times(4, "tap Heart"), "wait 1", "show TrinketWindow",
@@ -49,7 +49,7 @@ public class ShopJobTests : JobTest
     }
 
     [Fact]
-    public void Job11_TheCatcherFollowedByTheMouseScoresBubblesCoinBubblesPayAndALostBallKeepsTheHighScore()
+    public void TheCatcherFollowedByTheMouseScoresBubblesCoinBubblesPayAndALostBallKeepsTheHighScore()
     {
         var save = Save("coins", 400, "NEXT_CLIENT_DATE", DateTime.Now.AddMinutes(30));
         string played = "", score, end;
@@ -77,7 +77,7 @@ public class ShopJobTests : JobTest
     }
 
     [Fact]
-    public void Job12_ALockedShelfSlotIsBoughtFor200CoinsAndTheNextPastryFillsIt()
+    public void ALockedShelfSlotIsBoughtFor200CoinsAndTheNextPastryFillsIt()
     {
         var save = Save("coins", 300, Shelf(0, 0), Shelf(1, 0), Shelf(2, 0));
         var output = Run(save, "wait 3", "show ShelfSlot_3", "tap BuySlot_3", "show CoinLabel", Bake(2, 2), "show ShelfSlot_3");
@@ -89,7 +89,7 @@ public class ShopJobTests : JobTest
     }
 
     [Fact]
-    public void Job13_ABoughtHatAndMatAreWornByTheBunnyAndTheTableAlsoAfterARestart()
+    public void ABoughtHatAndMatAreWornByTheBunnyAndTheTableAlsoAfterARestart()
     {
         var save = Save("coins", 900);
         var output = Run(save, "wait 1", "tap VanityButton", "tap BuyHatButton", "wait 1", "show HatSlot_0", "tap HatSlot_0",

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using Xunit;
 
-/// <summary>Job 2: the first-run tutorial, played through the player as a user follows its chats.</summary>
+/// <summary>The first-run tutorial, played through the player as a user follows its chats.</summary>
 public class TutorialJobTest
 {
     [Fact]

@@ -130,12 +130,12 @@ public class ClientsManager : MonoBehaviour
         }
         // The subscription is on a static event, so it persists beyond this instance unless it is
         // removed, as OnDestroy does.
-        ClientsManager.OnClientSatisfied += new ClientsManager.ClientManagerIDCall(this.DropSuccess);
+        ClientsManager.OnClientSatisfied += this.DropSuccess;
         Hyper.Notifications.CancelNotifications();
     }
     private void OnDestroy()
     {
-        ClientsManager.OnClientSatisfied -= new ClientsManager.ClientManagerIDCall(this.DropSuccess);
+        ClientsManager.OnClientSatisfied -= this.DropSuccess;
     }
     public bool IsClientShown(int ClientID)
     {
@@ -144,7 +144,7 @@ public class ClientsManager : MonoBehaviour
     public void TriggerClientShown(int ClientID)
     {
         PlayerPrefs.SetInt("ClientShown_" + ClientID, 1);
-        Debug.Log((object)("ID TRIGGERED " + (object)ClientID));
+        Debug.Log("ID TRIGGERED " + ClientID);
     }
     public void TriggerStart()
     {
@@ -166,7 +166,7 @@ public class ClientsManager : MonoBehaviour
         Mixes.instance.ingredientDoors.SetBool("close", false);
         Mixes.instance.ShowAllSlots();
         ClientsManager.isShopOpen = true;
-        if ((UnityEngine.Object)SoundSettings.instance != (UnityEngine.Object)null)
+        if (SoundSettings.instance != null)
             SoundSettings.instance.MuteMusic();
         // The first tutorial round uses a fixed single client with recipe 1 and product 2. Later
         // rounds seat clients 1 to 3.
@@ -185,7 +185,7 @@ public class ClientsManager : MonoBehaviour
             // bubble shows the product actually requested.
             ClientRequestsData.instance.SetResultRequest(Recipes.GetRecipe(mainClient.RecipeType), 0, Recipes.GetRecipe(mainClient.RecipeType).products[subtype].GetSprite());
             mainClient.storeActive = true;
-            mainClient.MoveToPath(MainClientNode[0], 1.8f, new Action<Client>(ClientBubble), null);
+            mainClient.MoveToPath(MainClientNode[0], 1.8f, ClientBubble, null);
             mainClient.EnableGameClient();
             ++this.tutItt;
         }
@@ -207,7 +207,7 @@ public class ClientsManager : MonoBehaviour
     }
     public bool DropSlotIngredient(int IngredientType, int IngredientSubType, int clientID, int slotID)
     {
-        if (!((UnityEngine.Object)this.mainClient != (UnityEngine.Object)null) || this.mainClient.walking)
+        if (this.mainClient == null || this.mainClient.walking)
             return false;
         this.mainClient.GiveFood(IngredientType, IngredientSubType, slotID);
         if (ClientsManager.OnClientSatisfied != null)
@@ -257,7 +257,7 @@ public class ClientsManager : MonoBehaviour
             yield return new WaitForFixedUpdate();
         }
         client.canAppear = false;
-        client.SendToHide(this.BackNode, 0.0f, new Action(this.CallNextClient));
+        client.SendToHide(this.BackNode, 0.0f, this.CallNextClient);
     }
     public void AskNewRequestSameClient(Client client)
     {
@@ -265,7 +265,7 @@ public class ClientsManager : MonoBehaviour
     }
     private IEnumerator ResetClientRequest(Client client)
     {
-        yield return (object)new WaitForSeconds(1.6f);
+        yield return new WaitForSeconds(1.6f);
         // OrdersLeft drops only after the 1.6 second reaction delay, so the bubble keeps showing
         // the order just served while the client reacts.
         --client.OrdersLeft;
@@ -274,7 +274,7 @@ public class ClientsManager : MonoBehaviour
         this.mainClient.walking = false;
         if (client.OrdersLeft <= 0)
         {
-            client.SendToHide(this.BackNode, 0.0f, new Action(this.CallNextClient));
+            client.SendToHide(this.BackNode, 0.0f, this.CallNextClient);
         }
         else
         {
@@ -305,14 +305,14 @@ public class ClientsManager : MonoBehaviour
             client.storeActive = true;
             client.EnableGameClient();
             this.mainClient = client;
-            yield return (object)new WaitForSeconds(0.01f);
+            yield return new WaitForSeconds(0.01f);
             this.ClientBubble(client);
         }
     }
     private IEnumerator AskNewRequest(Client client)
     {
         client.canAppear = true;
-        yield return (object)new WaitForSeconds(1.9f);
+        yield return new WaitForSeconds(1.9f);
         // Waits for the reaction to play out before redrawing the line.
         client.mAnimator.SetTrigger("neutral");
         this.DrawClients();
@@ -322,13 +322,13 @@ public class ClientsManager : MonoBehaviour
         this.TrySetMainClient();
         this.DrawClients();
         this.goldenHearth.SetActive(false);
-        int num = 0;
+        int hiddenClients = 0;
         for (int index = 0; index < this.clients.Count; ++index)
         {
             if (!this.clients[index].canAppear)
-                ++num;
+                ++hiddenClients;
         }
-        if (num != this.clients.Count)
+        if (hiddenClients != this.clients.Count)
             return;
         this.TriggerDoorCountDown();
     }
@@ -347,25 +347,25 @@ public class ClientsManager : MonoBehaviour
         // appear in it. It closes only after the last order.
         if (this.previewDataB.gameObject.activeInHierarchy || this.previewDataC.gameObject.activeInHierarchy)
         {
-            yield return (object)new WaitForSeconds(1.6f);
+            yield return new WaitForSeconds(1.6f);
             ClientRequestsData.instance.ResetBubble();
         }
         else
         {
-            yield return (object)new WaitForSeconds(1.6f);
+            yield return new WaitForSeconds(1.6f);
             this.RequestBubbleAnim.SetTrigger("Close");
             ClientRequestsData.instance.ResetBubble();
         }
     }
     private int GetEmptyMainSlot()
     {
-        if ((UnityEngine.Object)this.mainClient == (UnityEngine.Object)null)
+        if (this.mainClient == null)
             return 0;
         return -1;
     }
     public bool AreAllMainSlotsEmpty()
     {
-        if ((UnityEngine.Object)this.mainClient != (UnityEngine.Object)null)
+        if (this.mainClient != null)
             return false;
         return true;
     }
@@ -375,7 +375,7 @@ public class ClientsManager : MonoBehaviour
     /// </summary>
     private void TrySetMainClient()
     {
-        this.mainClient = (Client)null;
+        this.mainClient = null;
         for (int index = 0; index < this.clients.Count; ++index)
         {
             if (this.clients[index].canAppear)
@@ -389,7 +389,7 @@ public class ClientsManager : MonoBehaviour
     }
     private IEnumerator WaitDoughAppear()
     {
-        yield return (object)new WaitForSeconds(0.5f);
+        yield return new WaitForSeconds(0.5f);
         Mixes.instance.SpriteMix[0].gameObject.SetActive(true);
     }
     private void TriggerTimeRefresh()
@@ -402,28 +402,28 @@ public class ClientsManager : MonoBehaviour
         Mixes.instance.ingredientDoors.SetBool("close", false);
         Mixes.instance.ShowAllSlots();
         ClientsManager.isShopOpen = true;
-        if ((UnityEngine.Object)SoundSettings.instance != (UnityEngine.Object)null)
+        if (SoundSettings.instance != null)
             SoundSettings.instance.MuteMusic();
         if (TutorialManager.isTutorialOver)
             this.SetClientCount(this.MaxLineSize);
         else
             this.SetClientCount(3);
-        List<int> intList = new List<int>();
+        List<int> candidates = new List<int>();
         for (int index = 0; index < this.clients.Count; ++index)
         {
             // Client id 0 can be drawn only after the tutorial is over. Before that only the other
             // clients are candidates.
-            if ((UnityEngine.Object)this.clients[index] != (UnityEngine.Object)null && (this.clients[index].id != 0 || TutorialManager.isTutorialOver))
-                intList.Add(index);
+            if (this.clients[index] != null && (this.clients[index].id != 0 || TutorialManager.isTutorialOver))
+                candidates.Add(index);
         }
         this.SetAllClientsFalse();
         // Draws ClientsCount different clients without repeats. This needs at least that many
-        // candidates in intList, otherwise the index into the emptied list fails.
+        // candidates, otherwise the index into the emptied list fails.
         for (int index = 0; index < ClientsCount; ++index)
         {
-            int index1 = UnityEngine.Random.Range(0, intList.Count);
-            this.clients[intList[index1]].canAppear = true;
-            intList.RemoveAt(index1);
+            int pick = UnityEngine.Random.Range(0, candidates.Count);
+            this.clients[candidates[pick]].canAppear = true;
+            candidates.RemoveAt(pick);
         }
         this.SetData();
         this.TrySetMainClient();
@@ -465,7 +465,7 @@ public class ClientsManager : MonoBehaviour
                     ClientsManager.NextClientTime = DateTime.Now.AddMinutes(30.0);
                     break;
                 default:
-                    ClientsManager.NextClientTime = DateTime.Now.AddMinutes((double)UnityEngine.Random.Range(35, 60));
+                    ClientsManager.NextClientTime = DateTime.Now.AddMinutes(UnityEngine.Random.Range(35, 60));
                     break;
             }
             ++this.TravelCount;
@@ -479,53 +479,53 @@ public class ClientsManager : MonoBehaviour
     }
     private void SetData()
     {
-        List<Client> clientList = new List<Client>();
-        List<int> intList = new List<int>();
+        List<Client> appearing = new List<Client>();
+        List<int> orderCounts = new List<int>();
         // Total orders to hand out by line size. For example, 5 clients get 8 orders, 7 get 10, 8
         // get 12 and 10 get 14. Any other size starts at 5.
-        int num1 = 5;
+        int ordersToHandOut = 5;
         for (int index = 0; index < this.clients.Count; ++index)
         {
             if (this.clients[index].canAppear)
-                clientList.Add(this.clients[index]);
+                appearing.Add(this.clients[index]);
             else
                 this.clients[index].HideClient();
         }
-        if (clientList.Count == 5)
-            num1 = 8;
-        else if (clientList.Count == 7)
-            num1 = 10;
-        else if (clientList.Count == 8)
-            num1 = 12;
-        else if (clientList.Count == 10)
-            num1 = 14;
+        if (appearing.Count == 5)
+            ordersToHandOut = 8;
+        else if (appearing.Count == 7)
+            ordersToHandOut = 10;
+        else if (appearing.Count == 8)
+            ordersToHandOut = 12;
+        else if (appearing.Count == 10)
+            ordersToHandOut = 14;
         // Every client starts with one order. This takes one from the total and can push it to
         // zero or below, and then no extra orders are handed out.
-        for (int index = 0; index < clientList.Count; ++index)
+        for (int index = 0; index < appearing.Count; ++index)
         {
-            intList.Add(1);
-            --num1;
+            orderCounts.Add(1);
+            --ordersToHandOut;
         }
         // The leftover orders go to random clients, at most 3 each. For example, 5 clients with 8
         // orders leave 3 extra to place. The loop ends only if the extras fit under the cap of 3
         // per client, which holds for every size in the table.
-        while (num1 > 0)
+        while (ordersToHandOut > 0)
         {
-            int index = UnityEngine.Random.Range(0, intList.Count);
-            if (intList[index] < 3)
+            int pick = UnityEngine.Random.Range(0, orderCounts.Count);
+            if (orderCounts[pick] < 3)
             {
-                ++intList[index];
-                --num1;
+                ++orderCounts[pick];
+                --ordersToHandOut;
             }
         }
-        for (int index = 0; index < clientList.Count; ++index)
-            this.FillClientWithData(clientList[index], intList[index]);
+        for (int index = 0; index < appearing.Count; ++index)
+            this.FillClientWithData(appearing[index], orderCounts[index]);
     }
     public void FillClientWithData(Client client, int TotalSteps = 1)
     {
-        List<eRequests> eRequestsList = new List<eRequests>();
-        List<int> intList1 = new List<int>();
-        List<int> intList2 = new List<int>();
+        List<eRequests> requestTypes = new List<eRequests>();
+        List<int> recipeTypes = new List<int>();
+        List<int> productIndices = new List<int>();
         client.TotalOrders = TotalSteps;
         if (TutorialManager.isTutorialOver)
         {
@@ -535,45 +535,43 @@ public class ClientsManager : MonoBehaviour
                 // The critic has a negative id and always draws from book 1.
                 if (client.id < 0)
                 {
-                    intList1.Add(Recipes.GetNextRandomBook(1));
-                    recipeData = Recipes.GetRecipe(intList1[intList1.Count - 1]);
+                    recipeTypes.Add(Recipes.GetNextRandomBook(1));
+                    recipeData = Recipes.GetRecipe(recipeTypes[recipeTypes.Count - 1]);
                 }
                 else
                 {
-                    intList1.Add(Recipes.GetNextRandomBook(client.id));
-                    recipeData = Recipes.GetRecipe(intList1[intList1.Count - 1]);
+                    recipeTypes.Add(Recipes.GetNextRandomBook(client.id));
+                    recipeData = Recipes.GetRecipe(recipeTypes[recipeTypes.Count - 1]);
                 }
                 // The product indices for one client are all different. A recipe needs at least
                 // TotalSteps products, or this retry loop never ends.
-                int num = UnityEngine.Random.Range(0, recipeData.products.Count);
-                while (intList2.Contains(num))
-                    num = UnityEngine.Random.Range(0, recipeData.products.Count);
-                intList2.Add(num);
-                eRequestsList.Add(ClientRequestsData.GetCommonRequest());
+                int product = UnityEngine.Random.Range(0, recipeData.products.Count);
+                while (productIndices.Contains(product))
+                    product = UnityEngine.Random.Range(0, recipeData.products.Count);
+                productIndices.Add(product);
+                requestTypes.Add(ClientRequestsData.GetCommonRequest());
             }
         }
         else
         {
-            intList1.Add(1);
-            RecipeData recipe = Recipes.GetRecipe(intList1[0]);
-            intList2.Add(Recipes.GetNextTutorialProduct());
-            eRequestsList.Add(ClientRequestsData.instance.GetTutorialRequest());
+            recipeTypes.Add(1);
+            RecipeData recipe = Recipes.GetRecipe(recipeTypes[0]);
+            productIndices.Add(Recipes.GetNextTutorialProduct());
+            requestTypes.Add(ClientRequestsData.instance.GetTutorialRequest());
         }
-        client.FillData(intList1.ToArray(), intList2.ToArray(), eRequestsList.ToArray());
+        client.FillData(recipeTypes.ToArray(), productIndices.ToArray(), requestTypes.ToArray());
     }
     private void TriggerRequestType(ref ClientRequestsData data, int i, Client client)
     {
-        eRequests requestType = client.requestTypes[i];
         int RecipeType = client.RecipeTypes[i];
         RecipeData recipe = Recipes.GetRecipe(RecipeType);
-        int OrdersLeft = client.OrdersLeft;
         int RecipeSubType = client.RecipeSubTypes[i];
         data.SetResultRequest(recipe, client.id, recipe.products[RecipeSubType].GetSprite());
     }
     private void DrawClients()
     {
         Client mainClient = this.mainClient;
-        if ((UnityEngine.Object)mainClient != (UnityEngine.Object)null)
+        if (mainClient != null)
         {
             if (mainClient.OrdersLeft == 3)
             {
@@ -597,22 +595,22 @@ public class ClientsManager : MonoBehaviour
                 this.previewDataC.gameObject.SetActive(false);
             }
             mainClient.storeActive = true;
-            mainClient.MoveToPath(this.MainClientNode[0], 1.8f, new Action<Client>(this.ClientBubble), null);
+            mainClient.MoveToPath(this.MainClientNode[0], 1.8f, this.ClientBubble, null);
             mainClient.EnableGameClient();
         }
-        int num1 = 0;
+        int hiddenClients = 0;
         for (int index = 0; index < this.clients.Count; ++index)
         {
             if (!this.clients[index].canAppear)
-                ++num1;
+                ++hiddenClients;
         }
         // When exactly one client can still appear, the crowd at the door plays its exit
         // animation.
-        if (num1 + 1 == this.clients.Count)
+        if (hiddenClients + 1 == this.clients.Count)
             this.doorCrowd.SetTrigger("Exit");
         // The shop closes only when no client can appear. The first tutorial is excluded so the
         // scripted flow keeps the shop open.
-        if (num1 >= this.clients.Count && !TutorialManager.isFirstTutorial)
+        if (hiddenClients >= this.clients.Count && !TutorialManager.isFirstTutorial)
             this.CloseShop();
         else
             ClientsManager.isShopOpen = true;
@@ -639,7 +637,7 @@ public class ClientsManager : MonoBehaviour
         if (ClientsManager.ShopClosed != null)
             ClientsManager.ShopClosed();
         ClientsManager.isShopOpen = false;
-        if ((UnityEngine.Object)SoundSettings.instance != (UnityEngine.Object)null)
+        if (SoundSettings.instance != null)
             SoundSettings.instance.MuteMusic();
         // Shows the countdown to the time that TriggerDoorCountDown has already set.
         this.WaitTimeBubble.Enable(ClientsManager.NextClientTime);

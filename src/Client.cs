@@ -151,14 +151,11 @@ public class Client : MonoBehaviour
     public static int MaxCoinReward = 15;
     public void GiveFood(int BreadType, int BreadSubType, int slotID)
     {
-        var OwnRecipeData = Recipes.GetRecipe(BreadType);
-        // The saved recipe is passed where TryToBeHappy expects the client's own recipe, and the
-        // delivered one where it expects the given recipe. The swapped names only cancel out
-        // because the parameters are reversed too.
-        var BreadGivenData = Recipes.GetRecipe(RecipeType);
+        var givenRecipe = Recipes.GetRecipe(BreadType);
+        var ownRecipe = Recipes.GetRecipe(RecipeType);
 
         var request = requestTypes[OrdersLeft - 1];
-        bool hasHappyClient = TryToBeHappy(request, ref BreadGivenData, ref OwnRecipeData, BreadSubType);
+        bool hasHappyClient = TryToBeHappy(request, ref ownRecipe, ref givenRecipe, BreadSubType);
 
         ClientsManager.instance.isHearth = false;
         if (hasHappyClient)

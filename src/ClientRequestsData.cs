@@ -99,20 +99,20 @@ public class ClientRequestsData : MonoBehaviour
         if (rand > 0.90f)
         {
             // Uncommon requests, next level movements
-            float rand2 = Random.value;
-            if (rand2 < 0.25f)
+            float rareRand = Random.value;
+            if (rareRand < 0.25f)
             {
                 return eRequests.LockedColor;
             }
-            else if (rand2 > 0.25f && rand2 < 0.50f)
+            else if (rareRand > 0.25f && rareRand < 0.50f)
             {
                 return eRequests.LockedShape;
             }
-            else if (rand2 > 0.50f && rand2 < 0.75f)
+            else if (rareRand > 0.50f && rareRand < 0.75f)
             {
                 return eRequests.Result;
             }
-            else if (rand2 > 0.75f && rand2 < 1.00f)
+            else if (rareRand > 0.75f && rareRand < 1.00f)
             {
                 return eRequests.Any;
             }

@@ -44,7 +44,6 @@ public static class ClientsGifts
     }
     public static string GetGiftDescription(int ClientID, int GiftID)
     {
-        var description = LanguageWizard.GetTrinketText("Customer_" + ClientID + "_Trinket_" + GiftID);
-        return description;
+        return LanguageWizard.GetTrinketText("Customer_" + ClientID + "_Trinket_" + GiftID);
     }
 }

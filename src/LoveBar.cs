@@ -37,13 +37,13 @@ public class LoveBar : MonoBehaviour
     {
         int clientID = id;
 
-        int levelAccount = ClientsManager.instance.GetClientLoveLevel(clientID);
+        int loveLevel = ClientsManager.instance.GetClientLoveLevel(clientID);
 
-        int currentClient = ClientsManager.instance.GetClientLove(clientID);
+        int love = ClientsManager.instance.GetClientLove(clientID);
 
         // Fill is love over the current level's limit, e.g. 10 love at level 1 (limit 40) gives
         // 0.25.
-        LoveFiller.fillAmount = Mathf.Lerp(0, 1, Mathf.InverseLerp(0, LoveLimit[levelAccount], currentClient));
+        LoveFiller.fillAmount = Mathf.Lerp(0, 1, Mathf.InverseLerp(0, LoveLimit[loveLevel], love));
     }
     public void UpdateLoveBar(int id)
     {
@@ -52,11 +52,11 @@ public class LoveBar : MonoBehaviour
         {
             int clientID = id;
 
-            int levelAccount = ClientsManager.instance.GetClientLoveLevel(clientID);
+            int loveLevel = ClientsManager.instance.GetClientLoveLevel(clientID);
 
-            int currentClient = ClientsManager.instance.GetClientLove(clientID);
+            int love = ClientsManager.instance.GetClientLove(clientID);
 
-            LoveFiller.fillAmount = Mathf.Lerp(0, 1, Mathf.InverseLerp(0, LoveLimit[levelAccount], currentClient));
+            LoveFiller.fillAmount = Mathf.Lerp(0, 1, Mathf.InverseLerp(0, LoveLimit[loveLevel], love));
 
 
         }
@@ -100,9 +100,9 @@ public class LoveBar : MonoBehaviour
 
     void CheckLevelUp(int Quantity, int ClientID)
     {
-        int levelAccount = ClientsManager.instance.GetClientLoveLevel(ClientID);
+        int loveLevel = ClientsManager.instance.GetClientLoveLevel(ClientID);
 
-        if (ClientsManager.instance.GetClientLove(ClientID) >= LoveLimit[levelAccount])
+        if (ClientsManager.instance.GetClientLove(ClientID) >= LoveLimit[loveLevel])
         {
             TrinketBFD.LastClient = ClientID;
             LoveLevelUp(ClientID);

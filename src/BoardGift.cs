@@ -10,7 +10,7 @@ public class BoardGift : MonoBehaviour, IPointerClickHandler
 
 	public delegate void BoardGiftCall(BoardGift caller);
 	public static event BoardGiftCall OnGiftRedeemed;
-	IEnumerator NumReference;
+	IEnumerator moveCoroutine;
 	bool interactable;
 	public GameObject Particle;
 	public Image giftImage;
@@ -21,14 +21,14 @@ public class BoardGift : MonoBehaviour, IPointerClickHandler
 	{
 		// About one gift in ten shows the particle.
 		Particle.SetActive((Random.value < 0.1f));
-		if (NumReference != null)
+		if (moveCoroutine != null)
 		{
-			StopCoroutine(NumReference);
+			StopCoroutine(moveCoroutine);
 		}
 		// A retrigger stops the previous flight so two routines don't move the gift at once.
-		NumReference = (MoveRoutine(Origin, EndPoint));
+		moveCoroutine = (MoveRoutine(Origin, EndPoint));
 		gameObject.SetActive(true);
-		StartCoroutine(NumReference);
+		StartCoroutine(moveCoroutine);
 		clientID = ClientID;
 		giftID = GiftID;
 		giftImage.sprite = ClientsGifts.GetGiftSprite(clientID, giftID);

@@ -55,9 +55,9 @@ public class BoardGiftsSpawner : MonoBehaviour
         }
     }
 
-    void ReturnGift(BoardGift coin)
+    void ReturnGift(BoardGift gift)
     {
-        giftQueue.Enqueue(coin);
-        GridSlot.OnSlotFilled -= coin.ForcedLaunch;
+        giftQueue.Enqueue(gift);
+        GridSlot.OnSlotFilled -= gift.ForcedLaunch;
     }
 }

@@ -10,7 +10,7 @@ public class LerpCoin : MonoBehaviour, IPointerClickHandler, IPointerEnterHandle
     public delegate void LerpCoinCall(LerpCoin caller);
     public static event LerpCoinCall OnCoinRedemed;
 
-    private IEnumerator NumReference;
+    private IEnumerator moveCoroutine;
     private bool interactable;
     public GameObject Particle;
 
@@ -20,14 +20,14 @@ public class LerpCoin : MonoBehaviour, IPointerClickHandler, IPointerEnterHandle
     {
         // About one coin in ten shows the extra particle.
         Particle.SetActive(UnityEngine.Random.value < 0.1f);
-        if (NumReference != null)
+        if (moveCoroutine != null)
         {
-            this.StopCoroutine(NumReference);
+            this.StopCoroutine(moveCoroutine);
         }
 
-        NumReference = MoveRoutine(Origin, EndPoint);
+        moveCoroutine = MoveRoutine(Origin, EndPoint);
         this.gameObject.SetActive(true);
-        this.StartCoroutine(NumReference);
+        this.StartCoroutine(moveCoroutine);
         publicID = PublicID;
     }
 

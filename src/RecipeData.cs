@@ -156,10 +156,10 @@ public class RecipeData : ScriptableObject
     /// <returns>The matching product, or null if there is none</returns>
     public SingleProduct GetProduct(eShape feeling, eFilling filling)
     {
-        int ret = GetProductID(feeling, filling);
-        if (ret >= 0)
+        int productIndex = GetProductID(feeling, filling);
+        if (productIndex >= 0)
         {
-            return products[ret];
+            return products[productIndex];
         }
         else
         {
@@ -203,12 +203,12 @@ public class RecipeData : ScriptableObject
         return null;
     }
 
-    public Sprite GetFillSprite(eFilling feeling)
+    public Sprite GetFillSprite(eFilling filling)
     {
         // FillingSprite and RecipeFillings are parallel lists, matched by index.
         for (int i = 0; i < FillingSprite.Count; i++)
         {
-            if (feeling == RecipeFillings[i])
+            if (filling == RecipeFillings[i])
             {
                 return FillingSprite[i];
             }

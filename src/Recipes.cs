@@ -199,7 +199,7 @@ public static class Recipes
 
     static int GetRecipeOdds(int id)
     {
-        float R = Random.value;
+        float roll = Random.value;
         // Example: love level 2 with 2 books owned gives 3 - 2 = 1, so a locked book comes 65% of
         // the time.
         int LevelDif = (ClientsManager.instance.GetClientLoveLevel(ClientsManager.instance.clients[id].id) + 1) - GetTotalUnlockedBooks();
@@ -207,7 +207,7 @@ public static class Recipes
         switch (LevelDif)
         {
             case 1:
-                if (R > 0.65f)
+                if (roll > 0.65f)
                 {
                     return GetUnlockedBook();
                 }
@@ -216,7 +216,7 @@ public static class Recipes
                     return GetLockedBook();
                 }
             case 2:
-                if (R > 0.85f)
+                if (roll > 0.85f)
                 {
                     return GetUnlockedBook();
                 }
@@ -251,14 +251,14 @@ public static class Recipes
 
     static int GetUnlockedBook()
     {
-        int Value = 1;
+        int book = 1;
         // Rerolls until an unlocked id comes up; terminates because book 1 always counts as
         // unlocked.
         do
         {
-            Value = Random.Range(1, data.Length);
-        } while (!IsTypeUnlocked(Value));
+            book = Random.Range(1, data.Length);
+        } while (!IsTypeUnlocked(book));
 
-        return Value;
+        return book;
     }
 }

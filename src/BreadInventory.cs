@@ -56,8 +56,7 @@ public static class BreadInventory
 
 	public static bool AreSlotsAvaiable()
 	{
-		int id = GetAvaiableSlot();
-		return id >= 0;
+		return GetAvaiableSlot() >= 0;
 	}
 
 	/// <summary>

@@ -38,8 +38,7 @@ public class CookBookSlot : MonoBehaviour
         isLocked = !Recipes.IsTypeUnlocked(IngredientID);
         id = IngredientID;
         
-        Sprite sprite = Recipes.GetRecipe(id).products[0].GetSprite();
-        BreadRenderer.sprite = sprite;
+        BreadRenderer.sprite = Recipes.GetRecipe(id).products[0].GetSprite();
 
         if (!isLocked)
         {

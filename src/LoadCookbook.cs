@@ -37,7 +37,7 @@ public class LoadCookbook : MonoBehaviour
         DrawBooks();
 
         // With four books unlocked the price tag is hidden and no new price is set.
-        if (Recipes.GetTotalUnlockedBooks() < 4)
+        if (Recipes.GetTotalUnlockedBooks() < Recipes.TotalRecipes)
         {
             price = Recipes.bookPrice;
 

@@ -29,9 +29,9 @@ public class Kitchen : MonoBehaviour {
     /// </summary>
     public eMicroTypes GetNewGame()
     {
-        int game = Random.Range(0, avaiableMicroGames.Count);
-        usedMicroGames.Add(avaiableMicroGames[game]);
-        avaiableMicroGames.RemoveAt(game);
+        int pick = Random.Range(0, avaiableMicroGames.Count);
+        usedMicroGames.Add(avaiableMicroGames[pick]);
+        avaiableMicroGames.RemoveAt(pick);
         return usedMicroGames[usedMicroGames.Count - 1];
     }
 

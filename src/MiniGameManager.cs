@@ -32,12 +32,12 @@ public class MiniGameManager : MonoBehaviour
     public void InitMiniGameList(int recipeId)
     {
         activeRecipe = recipeId;
-        RecipeMiniGameList list = recipes[recipeId - 1];
-        list.ActiveKitchen = Instantiate(list.RecipeKitchenPrefab, kitchenParent);
-        list.ActiveKitchen.OnRecipeFinished += FinishRecipe;
+        RecipeMiniGameList recipe = recipes[recipeId - 1];
+        recipe.ActiveKitchen = Instantiate(recipe.RecipeKitchenPrefab, kitchenParent);
+        recipe.ActiveKitchen.OnRecipeFinished += FinishRecipe;
         if (OnRecipeStarted != null)
-            OnRecipeStarted.Invoke(list.ActiveKitchen);
-        list.ActiveKitchen.InitMicroGame(list.ActiveKitchen.avaiableMicroGames);
+            OnRecipeStarted.Invoke(recipe.ActiveKitchen);
+        recipe.ActiveKitchen.InitMicroGame(recipe.ActiveKitchen.avaiableMicroGames);
     }
 
     void FinishRecipe(Kitchen kitchen)

@@ -118,11 +118,11 @@ public class Oven : MonoBehaviour {
         SingleProduct product = recipe.GetProduct(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]);
 
         // A free slot was checked above, so the product is stored.
-        int avasl = BreadInventory.GetAvaiableSlot();
+        int slot = BreadInventory.GetAvaiableSlot();
 
-        if (avasl>=0)
+        if (slot>=0)
         {
-            BreadInventory.SetSlotIngredientType(avasl,recipe.id,recipe.GetProductID(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]));
+            BreadInventory.SetSlotIngredientType(slot,recipe.id,recipe.GetProductID(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]));
         }
 
         HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.OvenFill_, id, 0);

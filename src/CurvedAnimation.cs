@@ -27,7 +27,7 @@ public class CurvedAnimation : MonoBehaviour
 
     public GameObject[] particles;
 
-    private IEnumerator AnimatedNum;
+    private IEnumerator runningAnimation;
 
     /// <summary>
     /// Lazily fetches the SpriteRenderer from this object when none is assigned in the inspector.
@@ -53,14 +53,14 @@ public class CurvedAnimation : MonoBehaviour
     public void Play(Vector3 StartPosition, Vector3 TargetPosition, Sprite iSprite)
     {
         // Stops the running routine first so two routines never move the same particle at once.
-        if (AnimatedNum != null)
+        if (runningAnimation != null)
         {
-            this.StopCoroutine(AnimatedNum);
+            this.StopCoroutine(runningAnimation);
         }
 
-        AnimatedNum = AnimationRoutine(StartPosition, TargetPosition);
+        runningAnimation = AnimationRoutine(StartPosition, TargetPosition);
         this.gameObject.SetActive(true);
-        this.StartCoroutine(AnimatedNum);
+        this.StartCoroutine(runningAnimation);
     }
 
     /// <summary>
@@ -133,6 +133,6 @@ public class CurvedAnimation : MonoBehaviour
             AnimationReset(this);
         }
 
-        AnimatedNum = null;
+        runningAnimation = null;
     }
 }

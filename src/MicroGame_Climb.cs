@@ -21,7 +21,7 @@ public class MicroGame_Climb : MicroGame_Base
     float maxLoseValue = 0.0009f;
     float minLoseValue = 0.005f;
 
-    float TimeLeft = 6;
+    float deadline = 6;
     public override void Init()
     {
         OnPlay = false;
@@ -33,8 +33,8 @@ public class MicroGame_Climb : MicroGame_Base
     public override void Play()
     {
         base.Play();
-        // TimeLeft now holds a deadline five seconds from Play, not a duration.
-        TimeLeft = Time.time + 5;
+        // An absolute time five seconds from Play, not a duration.
+        deadline = Time.time + 5;
 
         OnPlay = true;
     }
@@ -91,7 +91,7 @@ public class MicroGame_Climb : MicroGame_Base
 
             Player.transform.position = Vector3.Lerp(origin.position, end.position, pathValue);
             // Missing the deadline fails the climb.
-            if (TimeLeft < Time.time)
+            if (deadline < Time.time)
                 Fail();
         }
     }

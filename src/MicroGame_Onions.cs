@@ -16,7 +16,7 @@ public class MicroGame_Onions : MicroGame_Base
     public Image CircleFill;
     public Color GreenColor;
     public Color RedColor;
-    private float TimeLeft = 6f;
+    private float deadline = 6f;
     private int CorrectCount;
     public List<int> CorrectAnswers = new List<int>();
 
@@ -67,8 +67,8 @@ public class MicroGame_Onions : MicroGame_Base
 
     public override void Play()
     {
-        // TimeLeft holds an absolute deadline eight seconds from now, not a duration.
-        TimeLeft = Time.time + 8f;
+        // An absolute time eight seconds from now, not a duration.
+        deadline = Time.time + 8f;
         base.Play();
     }
 
@@ -110,7 +110,7 @@ public class MicroGame_Onions : MicroGame_Base
             return;
         // The ring uses a 5-second scale against an 8-second deadline, so it stays full for the
         // first 3 seconds.
-        CircleFill.fillAmount = Mathf.InverseLerp(0f, 5f, TimeLeft - Time.time);
+        CircleFill.fillAmount = Mathf.InverseLerp(0f, 5f, deadline - Time.time);
         if (CircleFill.fillAmount < 0.3f)
         {
             CircleFill.color = RedColor;
@@ -122,7 +122,7 @@ public class MicroGame_Onions : MicroGame_Base
 
         // OnPlay is cleared at once so this branch cannot start the finish coroutine again on
         // later steps.
-        if (TimeLeft < Time.time)
+        if (deadline < Time.time)
         {
             OnPlay = false;
             rank = eRank.D;

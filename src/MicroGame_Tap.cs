@@ -26,7 +26,7 @@ public class MicroGame_Tap : MicroGame_Base
     public SpriteRenderer rope;
     public TextMeshPro timer;
     private float lastTick = 0f;
-    private float TimeLeft = 6f;
+    private float deadline = 6f;
 
     public override void Init()
     {
@@ -39,7 +39,7 @@ public class MicroGame_Tap : MicroGame_Base
     public override void Play()
     {
         base.Play();
-        TimeLeft = Time.time + 5f;
+        deadline = Time.time + 5f;
         OnPlay = true;
     }
 
@@ -88,7 +88,7 @@ public class MicroGame_Tap : MicroGame_Base
             // Drains 0.005 per physics step; at the default 50 steps a second that is 0.25 per
             // second, about four taps.
             pathValue -= minLoseValue;
-            CircleFill.fillAmount = Mathf.InverseLerp(0f, 5f, TimeLeft - Time.time);
+            CircleFill.fillAmount = Mathf.InverseLerp(0f, 5f, deadline - Time.time);
             if (CircleFill.fillAmount < 0.3f)
             {
                 CircleFill.color = RedColor;
@@ -112,7 +112,7 @@ public class MicroGame_Tap : MicroGame_Base
             }
 
             Player.transform.position = Vector3.Lerp(origin.position, end.position, pathValue);
-            if (TimeLeft < Time.time)
+            if (deadline < Time.time)
             {
                 OnPlay = false;
                 StartCoroutine(DelayedFinish());

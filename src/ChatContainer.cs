@@ -10,7 +10,7 @@ public class ChatContainer : MonoBehaviour
 	public TextMeshProUGUI label;
 	public Image portrait;
 	Action OnTapFinished;
-	IEnumerator num;
+	IEnumerator drawRoutine;
 	public bool locked;
 
 	public void TriggerText(string text, Action FinishedTapCallBack = null, Sprite Portrait = null, bool ilocked = false)
@@ -22,12 +22,12 @@ public class ChatContainer : MonoBehaviour
 			portrait.sprite = Portrait;
 		OnTapFinished = FinishedTapCallBack;
 		// Stops the previous reveal so a retrigger doesn't run two on one label.
-		if (num != null)
+		if (drawRoutine != null)
 		{
-			StopCoroutine(num);
+			StopCoroutine(drawRoutine);
 		}
-		num = StartDraw();
-		StartCoroutine(num);
+		drawRoutine = StartDraw();
+		StartCoroutine(drawRoutine);
 	}
 
 	public void Close()

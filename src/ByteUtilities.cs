@@ -42,8 +42,7 @@ public static class ByteUtilities
         memStream.Write(arrBytes, 0, arrBytes.Length);
         memStream.Seek(0, SeekOrigin.Begin);
 
-        var obj = (T)binForm.Deserialize(memStream);
-        return obj;
+        return (T)binForm.Deserialize(memStream);
     }
 
     sealed class SaveDataBinder : SerializationBinder

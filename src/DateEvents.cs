@@ -25,7 +25,7 @@ public static class DateEvents
         return DateTime.Parse(iDate, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal);
     }
 
-    public static void UpdateDatePair(string Key, DateTime dateString)
+    public static void UpdateDatePair(string Key, DateTime date)
     {
         // Loads lazily so existing saved keys are kept when a new date is added.
         if (dates == null)
@@ -35,11 +35,11 @@ public static class DateEvents
 
         if (!dates.ContainsKey(Key))
         {
-            dates.Add(Key, dateString);
+            dates.Add(Key, date);
         }
         else
         {
-            dates[Key] = dateString;
+            dates[Key] = date;
         }
 
         // Every update rewrites all entries.
@@ -90,11 +90,11 @@ public static class DateEvents
 
     public static void LoadDateData()
     {
-        bool isLoadingKeys = false;
+        bool doneLoading = false;
         int keyCount = 0;
         dates = new Dictionary<string, DateTime>();
         // Loading stops at the first missing index, so the indices must stay without gaps.
-        while (!isLoadingKeys)
+        while (!doneLoading)
         {
             if (PlayerPrefs.HasKey("SavedTime_Key_" + keyCount))
             {

@@ -41,11 +41,11 @@ public class LanguageButton : MonoBehaviour
     void DrawLanguage()
     {
         // True means this button is not the current language, so the inactive colour is used.
-        bool currentLanguage = (language == LanguageWizard.currentLanguage ? false : true);
+        bool otherLanguage = (language == LanguageWizard.currentLanguage ? false : true);
 
         if (flag == null) flag = GetComponent<Image>();
 
-        if (currentLanguage)
+        if (otherLanguage)
         {
             flag.color = notActive;
         }

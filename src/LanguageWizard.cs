@@ -308,22 +308,22 @@ public static class LanguageWizard
     public static string GetRandomCustomerText()
     {
         // Picks a row uniformly; an empty Rows list makes index 0 out of range on access.
-        int i = UnityEngine.Random.Range(0, Generic_Lines.Instance.Rows.Count);
+        int pick = UnityEngine.Random.Range(0, Generic_Lines.Instance.Rows.Count);
         switch (LanguageWizard.currentLanguage)
         {
             case SystemLanguage.English:
-                if (Generic_Lines.Instance.Rows[i]._EN != null)
-                    return Generic_Lines.Instance.Rows[i]._EN;
+                if (Generic_Lines.Instance.Rows[pick]._EN != null)
+                    return Generic_Lines.Instance.Rows[pick]._EN;
                 else
                     return NOT_LOCALIZED;
             case SystemLanguage.Spanish:
-                if (Generic_Lines.Instance.Rows[i]._SP != null)
-                    return Generic_Lines.Instance.Rows[i]._SP;
+                if (Generic_Lines.Instance.Rows[pick]._SP != null)
+                    return Generic_Lines.Instance.Rows[pick]._SP;
                 else
                     return NOT_LOCALIZED;
             default:
-                if (Generic_Lines.Instance.Rows[i]._EN != null)
-                    return Generic_Lines.Instance.Rows[i]._EN;
+                if (Generic_Lines.Instance.Rows[pick]._EN != null)
+                    return Generic_Lines.Instance.Rows[pick]._EN;
                 else
                     return NOT_LOCALIZED;
         }

@@ -15,28 +15,23 @@ public static class SocialShareState
 	{
 		get
 		{
-			bool? flag = _socialShareEnabled;
-			if (!flag.HasValue)
+			if (!_socialShareEnabled.HasValue)
 			{
 				// With no saved key the cache is still null here, so 0 is written and sharing
 				// starts disabled.
 				if (!PlayerPrefs.HasKey("SOCIAL_SHARE_ENABLED"))
 				{
-					string key = "SOCIAL_SHARE_ENABLED";
-					bool? flag2 = _socialShareEnabled;
-					PlayerPrefs.SetInt(key, (flag2.GetValueOrDefault() == true && flag2.HasValue) ? 1 : 0);
+					PlayerPrefs.SetInt("SOCIAL_SHARE_ENABLED", (_socialShareEnabled == true) ? 1 : 0);
 				}
 				// Any stored value other than 1 reads as disabled.
-				_socialShareEnabled = ((PlayerPrefs.GetInt("SOCIAL_SHARE_ENABLED") == 1) ? new bool?(true) : new bool?(false));
+				_socialShareEnabled = ((PlayerPrefs.GetInt("SOCIAL_SHARE_ENABLED") == 1) ? true : false);
 			}
 			return _socialShareEnabled.Value;
 		}
 		set
 		{
 			_socialShareEnabled = value;
-			string key = "SOCIAL_SHARE_ENABLED";
-			bool? flag = _socialShareEnabled;
-			PlayerPrefs.SetInt(key, flag.Value ? 1 : 0);
+			PlayerPrefs.SetInt("SOCIAL_SHARE_ENABLED", _socialShareEnabled.Value ? 1 : 0);
 		}
 	}
 	public static void ShareMedia(string message, Texture2D texture, CanvasGroup toDisable = null, Action endCallback = null)

@@ -11,9 +11,9 @@ namespace RensaVia.CentrilizedManager
         private NavigationItem item;
         public NavItemCloseLink() { }
 
-        public void SetNavItem(NavigationItem i)
+        public void SetNavItem(NavigationItem navItem)
         {
-            item = i;
+            item = navItem;
         }
 
         override public void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

@@ -48,18 +48,18 @@ namespace RensaVia.CentrilizedManager
 
             if (_animator != null)
             {
-                NavItemOpenLink[] ol = _animator.GetBehaviours<NavItemOpenLink>();
+                NavItemOpenLink[] openLinks = _animator.GetBehaviours<NavItemOpenLink>();
 
-                for (int i = 0; i < ol.Length; i++)
+                for (int i = 0; i < openLinks.Length; i++)
                 {
-                    ol[i].SetNavItem(this);
+                    openLinks[i].SetNavItem(this);
                 }
 
-                NavItemCloseLink[] cl = _animator.GetBehaviours<NavItemCloseLink>();
+                NavItemCloseLink[] closeLinks = _animator.GetBehaviours<NavItemCloseLink>();
 
-                for (int i = 0; i < cl.Length; i++)
+                for (int i = 0; i < closeLinks.Length; i++)
                 {
-                    cl[i].SetNavItem(this);
+                    closeLinks[i].SetNavItem(this);
                 }
             }
 

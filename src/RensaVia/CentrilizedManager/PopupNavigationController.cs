@@ -68,8 +68,8 @@ namespace RensaVia.CentrilizedManager
             }
 
             // The resource name is the last segment of the full type name, e.g. Popups/AlertPopup.
-            string[] type = typeof(T).ToString().Split('.');
-            string popupName = string.Format("{0}{1}", PopupPath, type[type.Length - 1]);
+            string[] typeNameParts = typeof(T).ToString().Split('.');
+            string popupName = string.Format("{0}{1}", PopupPath, typeNameParts[typeNameParts.Length - 1]);
             Object resource = Resources.Load(popupName);
             if (resource == null)
             {
@@ -122,8 +122,8 @@ namespace RensaVia.CentrilizedManager
             // The previous top is saved, not closed, so it can reopen when this item is popped.
             if (_navigationStack.Count > 0)
             {
-                NavigationItem i = _navigationStack.Peek();
-                i.Save();
+                NavigationItem previousTop = _navigationStack.Peek();
+                previousTop.Save();
             }
             _navigationStack.Push(item);
             item.Open();

@@ -10,10 +10,10 @@ public class PlayBackgroundAudio : MonoBehaviour
     void Start()
     {
         // Music plays only when the audio manager is registered; otherwise the scene stays silent.
-        ToolAudioManager CentralHyperManager = (ToolAudioManager)HyperManager.GetManager<ToolAudioManager>();
-        if (CentralHyperManager != null)
+        ToolAudioManager audioManager = (ToolAudioManager)HyperManager.GetManager<ToolAudioManager>();
+        if (audioManager != null)
         {
-            CentralHyperManager.PlayMusic("BGOpen");
+            audioManager.PlayMusic("BGOpen");
         }
     }
 

@@ -139,16 +139,13 @@ public class SoundManager : MonoBehaviour
 
     AudioSource GetSource()
     {
-        AudioSource source = null;
         if (Sources.Count <= 0)
         {
             CreateSource();
         }
 
         // Popped sources return only after their clip ends in PlayClipOnSource.
-        source = Sources.Pop();
-
-        return source;
+        return Sources.Pop();
     }
 
     public void MuteSound()

@@ -92,9 +92,9 @@ public class VanityUnlocker : MonoBehaviour
         if (!AllUnlocked())
         {
             // The upper bound of int Random.Range is exclusive, so any locked id can be picked.
-            int val = LockedIds[UnityEngine.Random.Range(0, LockedIds.Count)];
-            UnlockID(val);
-            return val;
+            int pick = LockedIds[UnityEngine.Random.Range(0, LockedIds.Count)];
+            UnlockID(pick);
+            return pick;
         }
         return -1;
     }

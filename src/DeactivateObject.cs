@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class DeactivateObject : MonoBehaviour
 {
-    public void Deactivate(GameObject test)
+    public void Deactivate(GameObject ignored)
     {
         gameObject.SetActive(false);
     }

@@ -58,7 +58,7 @@ public class Client : MonoBehaviour
         }
     }
     public int id;
-    public bool canAppear { get => HyperSave.GetFixedInt(HyperSaveNames.FixedIntKeys.ClientEnabled_, id) == 0 ? false : true; set => HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.ClientEnabled_, id, value ? 1 : 0); }
+    public bool canAppear { get => HyperSave.GetFixedInt(HyperSaveNames.FixedIntKeys.ClientEnabled_, id) != 0; set => HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.ClientEnabled_, id, value ? 1 : 0); }
 
     public bool walking;
     public int shopID;

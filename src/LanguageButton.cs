@@ -41,7 +41,7 @@ public class LanguageButton : MonoBehaviour
     void DrawLanguage()
     {
         // True means this button is not the current language, so the inactive colour is used.
-        bool otherLanguage = (language == LanguageWizard.currentLanguage ? false : true);
+        bool otherLanguage = language != LanguageWizard.currentLanguage;
 
         if (flag == null) flag = GetComponent<Image>();
 

@@ -19,19 +19,19 @@ public static class SocialShareState
 			{
 				// With no saved key the cache is still null here, so 0 is written and sharing
 				// starts disabled.
-				if (!PlayerPrefs.HasKey("SOCIAL_SHARE_ENABLED"))
+				if (!PlayerPrefs.HasKey(SOCIAL_SHARE_ENABLED_KEY))
 				{
-					PlayerPrefs.SetInt("SOCIAL_SHARE_ENABLED", (_socialShareEnabled == true) ? 1 : 0);
+					PlayerPrefs.SetInt(SOCIAL_SHARE_ENABLED_KEY, (_socialShareEnabled == true) ? 1 : 0);
 				}
 				// Any stored value other than 1 reads as disabled.
-				_socialShareEnabled = ((PlayerPrefs.GetInt("SOCIAL_SHARE_ENABLED") == 1) ? true : false);
+				_socialShareEnabled = PlayerPrefs.GetInt(SOCIAL_SHARE_ENABLED_KEY) == 1;
 			}
 			return _socialShareEnabled.Value;
 		}
 		set
 		{
 			_socialShareEnabled = value;
-			PlayerPrefs.SetInt("SOCIAL_SHARE_ENABLED", _socialShareEnabled.Value ? 1 : 0);
+			PlayerPrefs.SetInt(SOCIAL_SHARE_ENABLED_KEY, _socialShareEnabled.Value ? 1 : 0);
 		}
 	}
 	public static void ShareMedia(string message, Texture2D texture, CanvasGroup toDisable = null, Action endCallback = null)

@@ -45,7 +45,7 @@ public class SoundManager : MonoBehaviour
         if(PlayerPrefs.HasKey("MUTED"))
         {
             // Any nonzero saved value means muted.
-            Muted = PlayerPrefs.GetInt("MUTED") == 0 ? false : true;
+            Muted = PlayerPrefs.GetInt("MUTED") != 0;
         }
         
 

@@ -17,7 +17,7 @@ public class ToggleNotifications : MonoBehaviour
 		if (PlayerPrefs.HasKey("NOTIF_ON_"))
 		{
 			int notificationsRegistered = PlayerPrefs.GetInt("NOTIF_ON_");
-			_toggleBox.isOn = ((notificationsRegistered == 0) ? true : false);
+			_toggleBox.isOn = notificationsRegistered == 0;
 		}
 		else
 		{

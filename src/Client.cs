@@ -99,12 +99,12 @@ public class Client : MonoBehaviour
         canAppear = false;
         // Cancels any walk in progress so that two MoveRoutines never move the same transform.
         StopAllCoroutines();
-        StartCoroutine(MoveRoutine(node, delay, new System.Action<Client>(
+        StartCoroutine(MoveRoutine(node, delay,
             client =>
             {
                 canAppear = false;
                 gameObject.SetActive(false);
-            }), SecondOnPathEndCall));
+            }, SecondOnPathEndCall));
     }
 
     public void MoveToPath(Transform node, float delay, System.Action<Client> OnPathEndCall = null, System.Action SecondOnPathEndCall = null)

@@ -99,7 +99,7 @@ public partial class MiniController_Feeling : MiniController_Base
                 SelectedFeelingIndex = currentIndex;
                 FeelingSelection.sprite = Selection.sprite;
 
-                bunnyAnimator.SetTrigger("Expression Focus"); ;
+                bunnyAnimator.SetTrigger("Expression Focus");
                 //Scale is necesary because when the mix is using the right trigger, it changes to look on the left side of the oven, so we need to reset it.. its due bad configured blend trees
                 bunnyAnimator.transform.parent.localScale = new Vector3(-1, 1, 1);
             }

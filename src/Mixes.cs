@@ -614,7 +614,7 @@ public class Mixes : MonoBehaviour {
 		int FillId = HyperSave.GetFixedInt(HyperSaveNames.FixedIntKeys.BakedFillValue_, 0);
 
 
-		RecipeData profile = Recipes.GetRecipe(BreadId); ;
+		RecipeData profile = Recipes.GetRecipe(BreadId);
 		SingleProduct product = profile.GetProduct(profile.RecipeShapes[FellId], profile.RecipeFillings[FillId]);
 
 		Debug.Log((eFilling)FillId);

@@ -8,11 +8,7 @@ public class NpcDialogueBalloon : MonoBehaviour {
 	/// </summary>
 	public void 	EnableBalloon(int ClientID)
 	{
-		string text = string.Empty;
-
-		text = LanguageWizard.GetRandomCustomerText();
-
-		chat.TriggerText(text, null, null, false);
+		chat.TriggerText(LanguageWizard.GetRandomCustomerText(), null, null, false);
 	}
 
 }

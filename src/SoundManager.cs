@@ -56,10 +56,10 @@ public class SoundManager : MonoBehaviour
     {
         if(!PlayerPrefs.HasKey("MUSIC_LEVEL"))
         {
-            PlayerPrefs.SetFloat("MUSIC_LEVEL", 0.8f); ;
+            PlayerPrefs.SetFloat("MUSIC_LEVEL", 0.8f);
         }
         // Sets the global listener volume, so the stored music level scales SFX too.
-        AudioListener.volume = PlayerPrefs.GetFloat("MUSIC_LEVEL"); ;
+        AudioListener.volume = PlayerPrefs.GetFloat("MUSIC_LEVEL");
 
     }
 
@@ -115,7 +115,7 @@ public class SoundManager : MonoBehaviour
         {
             // Default here is 0.7 while InitMusic writes 0.8; whichever runs first decides the
             // stored value.
-            PlayerPrefs.SetFloat("MUSIC_LEVEL", 0.7f); ;
+            PlayerPrefs.SetFloat("MUSIC_LEVEL", 0.7f);
         }
         
         return PlayerPrefs.GetFloat("MUSIC_LEVEL");

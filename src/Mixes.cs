@@ -442,7 +442,7 @@ public class Mixes : MonoBehaviour {
 				}
 				else
 				{
-					if(musicVal < -5)
+					if(musicVal < musicVolume)
 					{
 						musicVal += 0.4f;
 						SoundSettings.instance.mainMixer.SetFloat("MUSIC",musicVal);
@@ -518,7 +518,7 @@ public class Mixes : MonoBehaviour {
 		sfxID = Hyper.Audio.PlayLoopedSound(RensaVia.AudioManagement.ACollectionType.Cooking);
 		if(PlayerPrefs.GetInt("MUSIC_ON_") == 0)
 		{
-			musicVal = -5f;
+			musicVal = musicVolume;
 		}
 		else
 		{
@@ -636,7 +636,7 @@ public class Mixes : MonoBehaviour {
 		if(PlayerPrefs.GetInt("MUSIC_ON_") == 0)
 		{
 			// Fades the music back up to -5 dB at 0.9 dB per frame after cooking ends.
-			while(musicVal < -5)
+			while(musicVal < musicVolume)
 			{
 				musicVal += 0.9f;
 				SoundSettings.instance.mainMixer.SetFloat("MUSIC",musicVal);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using RensaVia.AudioManagement;
-using String = LanguageWizard;
 using RensaVia.CentrilizedManager;
 
 

@@ -6,14 +6,14 @@ using UnityEngine;
 public class MoveUVMaterial : MonoBehaviour 
 {
 	private SpriteRenderer 	textureToMove;
-	private	float			textureW;
-	private	float			textureH;
+	private	float			offsetX;
+	private	float			offsetY;
 
 	void Start () 
 	{
 		textureToMove = GetComponent<SpriteRenderer>();
-		textureW = textureToMove.material.mainTextureOffset.x;
-		textureH = textureToMove.material.mainTextureOffset.y;
+		offsetX = textureToMove.material.mainTextureOffset.x;
+		offsetY = textureToMove.material.mainTextureOffset.y;
 	}
 	
 	// Update is called once per frame
@@ -21,8 +21,8 @@ public class MoveUVMaterial : MonoBehaviour
 	{
 		// The rate depends on frame rate; the offset grows without bound, which relies on the
 		// texture wrapping.
-		textureW += 0.0007f;
-		textureH += 0.001f;
-		textureToMove.material.SetTextureOffset("_MainTex",new Vector2(textureW,textureH));
+		offsetX += 0.0007f;
+		offsetY += 0.001f;
+		textureToMove.material.SetTextureOffset("_MainTex",new Vector2(offsetX,offsetY));
 	}
 }

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class MoveUVRect : MonoBehaviour 
 {
 	private RawImage 	textureToMove;
-	private	float		textureW;
-	private	float		textureH;
+	private	float		offsetX;
+	private	float		offsetY;
 
 	public	float		speedX = 0.005f;
 	public	float		speedY = 0.005f;
@@ -16,14 +16,14 @@ public class MoveUVRect : MonoBehaviour
 	void 		Start () 
 	{
 		textureToMove = GetComponent<RawImage>();
-		textureW = textureToMove.uvRect.x;
-		textureH = textureToMove.uvRect.y;
+		offsetX = textureToMove.uvRect.x;
+		offsetY = textureToMove.uvRect.y;
 	}
 	
 	void FixedUpdate () 
 	{
-		textureW += speedX;
-		textureH += speedY;
-		textureToMove.uvRect = new Rect(textureW,textureH,textureToMove.uvRect.width,textureToMove.uvRect.height);
+		offsetX += speedX;
+		offsetY += speedY;
+		textureToMove.uvRect = new Rect(offsetX,offsetY,textureToMove.uvRect.width,textureToMove.uvRect.height);
 	}
 }

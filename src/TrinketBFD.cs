@@ -5,7 +5,7 @@ using TMPro;
 public class TrinketBFD : MonoBehaviour
 {
     /// <summary>
-    /// Set by StarBar when a client levels up; -1 until that happens.
+    /// Set by StarBar or LoveBar when a client levels up; -1 until that happens.
     /// </summary>
     public static int LastClient = -1;
 

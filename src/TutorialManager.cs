@@ -98,7 +98,7 @@ public class TutorialManager : MonoBehaviour {
     /// <summary>
     /// Returns true while the bell key is still 0.
     /// </summary>
-    public static bool isBellTutorialOver
+    public static bool isBellTutorial
     {
         get
         {

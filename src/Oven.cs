@@ -99,7 +99,8 @@ public class Oven : MonoBehaviour {
     /// </summary>
     public void Open()
     {
-        if (BreadInventory.GetAvaiableSlot() < 0)
+        int slot = BreadInventory.GetAvaiableSlot();
+        if (slot < 0)
             return;
 
         if (OnOpened != null)
@@ -117,13 +118,7 @@ public class Oven : MonoBehaviour {
 
         SingleProduct product = recipe.GetProduct(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]);
 
-        // A free slot was checked above, so the product is stored.
-        int slot = BreadInventory.GetAvaiableSlot();
-
-        if (slot>=0)
-        {
-            BreadInventory.SetSlotIngredientType(slot,recipe.id,recipe.GetProductID(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]));
-        }
+        BreadInventory.SetSlotIngredientType(slot,recipe.id,recipe.GetProductID(recipe.RecipeShapes[shape], recipe.RecipeFillings[filling]));
 
         HyperSave.SetFixedInt(HyperSaveNames.FixedIntKeys.OvenFill_, id, 0);
 

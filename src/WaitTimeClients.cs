@@ -36,11 +36,12 @@ public class WaitTimeClients : MonoBehaviour
         TimeSpan Diff = (nextTriggerTime - System.DateTime.Now);
 
         // Whole minutes of the wait, hours included: 1 hour 5 minutes shows 65.
-        if ((int)Diff.TotalMinutes > 0)
+        int minutes = (int)Diff.TotalMinutes;
+        if (minutes > 0)
         {
-            if ((int)Diff.TotalMinutes > 10)
+            if (minutes > 10)
             {
-                label.text = OpensIn + " " + (int)Diff.TotalMinutes + TimeMinutes;
+                label.text = OpensIn + " " + minutes + TimeMinutes;
             }
             else
             {
